@@ -1,0 +1,178 @@
+using System;
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// Enemy behaviour: polls squared distance to the player, toggles its radar spot, attacks or chases
+/// by distance band, and on death drops a power pickup and bumps shared counters.
+/// </summary>
+[Serializable]
+public class Alien06SetUp : MonoBehaviour
+{
+    public Transform PlayerSource;
+
+    public float DistAlien1;
+
+    public GameObject monBlood;
+
+    public int power1;
+
+    public GameObject AlienSpot;
+
+    public float MaximumDistance;
+
+    public GameObject MonsterDead;
+
+    public GameObject PlayerPower;
+
+    public Alien06SetUp()
+    {
+        DistAlien1 = 9999.99f;
+        power1 = 10;
+        MaximumDistance = 90f;
+    }
+
+    public virtual void Start()
+    {
+        bool flag = true;
+        // Distance updates begin 2 seconds after Start and repeat every 0.1 seconds, so Update can
+        // work with a value up to 0.1 seconds old.
+        InvokeRepeating("FindDistance", 2, 0.1f);
+        PlayerSource = GameObject.FindGameObjectWithTag("Player").transform;
+        AlienSpot = GameObject.Find("AlienSpot6");
+        monBlood = GameObject.Find("MonsterBlood");
+        // Shared blood and death objects are found by name and hidden, so one alien's effects are
+        // the same objects as another's.
+        if (monBlood.active == flag)
+            monBlood.active = false;
+        MonsterDead = GameObject.Find("MonsterDead");
+        if (MonsterDead.active == flag)
+            MonsterDead.active = false;
+    }
+
+    public virtual void FindDistance()
+    {
+        // Squared distance: thresholds 20, 365 and 90 mean about 4.5, 19.1 and 9.5 units.
+        DistAlien1 = (PlayerSource.position - transform.position).sqrMagnitude;
+    }
+
+    public virtual void Update()
+    {
+        InRadarRange();
+        // A squared distance of exactly 20 or 365 matches no branch.
+        if (DistAlien1 < 20)
+        {
+            GetComponent<Animation>().CrossFade("attack2");
+            AnimationState attackState = GetComponent<Animation>()["attack2"];
+            // This alien deals 27 per hit, sent only when the attack clip is exactly at time zero.
+            if (attackState.enabled && attackState.time == 0)
+                PlayerSource.SendMessage("ApplyDamage", 27, SendMessageOptions.DontRequireReceiver);
+        }
+        else if (DistAlien1 > 20 && DistAlien1 < 365)
+        {
+            GetComponent<AudioSource>().Stop();
+            GetComponent<Animation>()["move_loop"].speed = 2;
+            GetComponent<Animation>().CrossFade("move_loop");
+        }
+        else if (DistAlien1 > 365)
+        {
+            GetComponent<AudioSource>().Stop();
+            GetComponent<Animation>()["move_loop"].speed = 1;
+            GetComponent<Animation>().CrossFade("move_loop");
+        }
+
+        // Runs every frame and has an effect only once power1 is zero or less.
+        StartCoroutine(LifeStatus());
+    }
+
+    public virtual void OnTriggerEnter(Collider triged)
+    {
+        bool flag = true;
+        if (triged.gameObject.tag == "PlayerWeapon" && playAnim.IsAttacking == flag)
+        {
+            monBlood.active = true;
+            Invoke("HideBlood", 3);
+        }
+
+        // Hits cost 1 for axe1 and sword1, 2 for axe2 and sword2, 3 for morningstar01 and sword3.
+        if (triged.gameObject.name == "axe1" && playAnim.IsAttacking == flag)
+        {
+            power1--;
+            Debug.Log((object)("axe1 touched" + power1));
+        }
+        else if (triged.gameObject.name == "axe2" && playAnim.IsAttacking == flag)
+        {
+            power1 -= 2;
+            Debug.Log((object)"axe2 touched");
+        }
+        else if (triged.gameObject.name == "morningstar01" && playAnim.IsAttacking == flag)
+        {
+            power1 -= 3;
+            Debug.Log((object)"morningstar01 touched");
+        }
+        else if (triged.gameObject.name == "sword1" && playAnim.IsAttacking == flag)
+        {
+            power1--;
+            Debug.Log((object)"sword1 touched");
+        }
+        else if (triged.gameObject.name == "sword2" && playAnim.IsAttacking == flag)
+        {
+            power1 -= 2;
+            Debug.Log((object)"sword2 touched");
+        }
+        else if (triged.gameObject.name == "sword3" && playAnim.IsAttacking == flag)
+        {
+            power1 -= 3;
+            Debug.Log((object)"sword3 touched");
+        }
+    }
+
+    public virtual IEnumerator LifeStatus()
+    {
+        if (power1 <= 0)
+        {
+            // Puts the pickup template at the alien, raised 3 units, before copying it.
+            Vector3 powerPosition = PlayerPower.transform.position;
+            powerPosition.x = transform.position.x;
+            PlayerPower.transform.position = powerPosition;
+            powerPosition = PlayerPower.transform.position;
+            powerPosition.y = transform.position.y + 3;
+            PlayerPower.transform.position = powerPosition;
+            powerPosition = PlayerPower.transform.position;
+            powerPosition.z = transform.position.z;
+            PlayerPower.transform.position = powerPosition;
+            AlienSpot.active = false;
+            // Disabling stops Update from starting repeat death coroutines.
+            enabled = false;
+            MonsterDead.active = true;
+            ((AIFollow)gameObject.GetComponent(typeof(AIFollow))).enabled = false;
+            ((Collider)gameObject.GetComponent(typeof(Collider))).enabled = false;
+            GetComponent<Animation>().Play("death");
+            Instantiate(PlayerPower, PlayerPower.transform.position, transform.rotation);
+            yield return new WaitForSeconds(10);
+            Destroy(gameObject);
+            // Runs after Destroy in the same frame; destruction completes at the end of the frame.
+            power1 = 12;
+            ad.SharedTracker++;
+            ad.SharedDistroyd++;
+            ad.instaMe = true;
+        }
+    }
+
+    public virtual void HideBlood()
+    {
+        monBlood.active = false;
+    }
+
+    public virtual void InRadarRange()
+    {
+        if (DistAlien1 < MaximumDistance)
+            AlienSpot.active = true;
+        else
+            AlienSpot.active = false;
+    }
+
+    public virtual void Main()
+    {
+    }
+}

@@ -1,0 +1,97 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+using Boo.Lang;
+
+[System.Serializable]
+public class menu : MonoBehaviour
+{
+	public float native_width = 800;
+
+	public float native_height = 480;
+
+	public Texture2D ScoreBoard;
+
+	public Texture2D btnStop;
+
+	public Texture2D btnPlay;
+
+	public Texture2D btnPause;
+
+	public Rect RectScoreBoard = new Rect(60, 595, 80, 80);
+
+	public Rect RectbtnStop = new Rect(0, 0, 0, 0);
+
+	public Rect RectbtnPlay = new Rect(0, 0, 0, 0);
+
+	public Rect RectbtnPause = new Rect(0, 0, 0, 0);
+
+	public bool showMe;
+
+	public float fAlpha;
+
+	public virtual void OnGUI()
+	{
+		Color color = new Color();
+		color = GUI.color;
+		// fAlpha starts at 0, so all textures draw fully transparent until it is raised.
+		GUI.color = new Color(color.r, color.g, color.b, fAlpha);
+		// Scales the GUI from the 800x480 layout. A 1600x960 screen gives a scale of 2 on both
+		// axes.
+		float num = Screen.width / native_width;
+		float num2 = Screen.height / native_height;
+		GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(num, num2, 1));
+		GUI.DrawTexture(RectScoreBoard, ScoreBoard);
+		GUI.DrawTexture(RectbtnStop, btnStop);
+		if (showMe)
+		{
+			GUI.DrawTexture(RectbtnPlay, btnPlay);
+		}
+		GUI.DrawTexture(RectbtnPause, btnPause);
+	}
+
+	public virtual void Update()
+	{
+		GameControl();
+		GameControllByKey();
+	}
+
+	public virtual void GameControl()
+	{
+
+		if (Input.touchCount > 0)
+		{
+			Vector2 vector;
+			Vector2 start;
+			int i = 0;
+			Touch[] touches = Input.touches;
+			for (int j = touches.Length; i < j; i++)
+			{
+				vector = touches[i].position;
+				// Touch y counts from the bottom and GUI rects from the top, so y is flipped.
+				vector.y = Screen.height - vector.y;
+				if (RectbtnPause.Contains(vector))
+				{
+					if (Input.GetTouch(0).phase == TouchPhase.Began || Input.GetTouch(0).phase == TouchPhase.Ended)
+					{
+						start = Input.GetTouch(0).deltaPosition;
+						showMe = true;
+						Time.timeScale = 0;
+					}
+				}
+			}
+		}
+	}
+
+	public virtual void GameControllByKey()
+	{
+
+		// GetKey is true every frame the key is held, so the pause is re-applied each frame.
+		if (Input.GetKey("escape"))
+		{
+			showMe = true;
+			Time.timeScale = 0;
+		}
+	}
+	
+}

@@ -1,0 +1,11 @@
+using System;
+
+/// <summary>
+/// Numbered like BloomScreenBlendMode, with Screen as the zero default.
+/// </summary>
+[Serializable]
+public enum ShaftsScreenBlendMode
+{
+	Screen = 0,
+	Add = 1,
+}
