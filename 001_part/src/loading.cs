@@ -22,8 +22,8 @@ public class loading : MonoBehaviour
 			pixelInset.width = width;
 			loadingbar.pixelInset = pixelInset;
 		}
-		// Any progress of 1 or less passes, so the bar grows one pixel every frame.
-		if (!(Application.GetStreamProgressForLevel(1) > 1.0f))
+		// Until then the bar grows one pixel every frame.
+		if (Application.GetStreamProgressForLevel(1) < 1.0f)
 		{
 			width = loadingbar.pixelInset.width + 1;
 			pixelInset = loadingbar.pixelInset;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using PRIDALIN;
-using PRIDALIN.Ads;
 
 /// <summary>
 /// Has no behaviour; the interstitial is shown from PlayerFight2 on game over.

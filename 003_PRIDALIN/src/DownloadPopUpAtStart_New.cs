@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using ANMiniJSON;
-using PRIDALIN.Promotion;
+using PRIDALIN;
 using System.Collections.Generic;
 
 public class DownloadPopUpAtStart_New: MonoBehaviour {
@@ -23,11 +23,12 @@ public class DownloadPopUpAtStart_New: MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		PRIDALINPromotion.Instance.AtGameStart ();
+		PRIDALINPromotionV2.Instance.AtGameStart ();
 		MoreGamePopup.SetActive (false);
 
 		if (!shown) {
 			shown = true;
+			StartCoroutine (LoadAndShow ());
 		}
 
 	

@@ -1,6 +1,5 @@
 using UnityEngine;
 using PRIDALIN;
-using PRIDALIN.Ads;
 
 /// <summary>
 /// Game-over screen. It shows the final score, stores the larger of the score and the saved high
@@ -84,13 +83,14 @@ public class GameOver : MonoBehaviour {
 				}
 				if(hit.transform.gameObject.name=="Home")
 				{   
-					PRIDALINAdmanager.Instance.ShowInterstitial ();
+					PRIDALINAdManager.ShowGoogleLoadGoogleInterstisial ();
 					PRIDALINExitPopupInteraction.HomeViewStarted();
 					Application.LoadLevel("StartUpScreen");
 					
 				}
 				if(hit.transform.gameObject.name =="More")
 				{
+					PRIDALINMorePopUp.Instance.Show ();
 				}
 				
 			}

@@ -13,8 +13,7 @@ public class LoadingStatus : MonoBehaviour {
 		
 		if (Input.GetKeyDown(KeyCode.Alpha1))
 		{
-			
+			Application.LoadLevel (0);
 		}
-		Application.LoadLevel (0);
 	}
 }

@@ -79,6 +79,7 @@ public class PRIDALINAndroidNativeBridge : MonoBehaviour
 	
 	void StartCall()
 	{
+		androidClass = new AndroidJavaClass("com.pridalin.nativebridge.PRIDALINAndroidNativeBridge");
 	}
 	
 	static private bool	notificationShown = false;

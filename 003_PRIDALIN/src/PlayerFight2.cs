@@ -79,7 +79,7 @@ public class PlayerFight2: MonoBehaviour {
 			ResetMonster.SendMessage ("ResetTracker");
 			Application.LoadLevel("GameOverScene");
 			// LoadLevel takes effect at the end of the frame, so the lines after it still run.
-			PRIDALIN.Ads.PRIDALINAdmanager.Instance.ShowInterstitial ();
+			PRIDALIN.PRIDALINAdManager.ShowGoogleLoadGoogleInterstisial ();
 			health = 250;
 			Destroy (gameObject);
 		}

@@ -197,7 +197,7 @@ public class PRIDALINAdManager : MonoBehaviour
         PRIDALINAndroidNativeBridge.Instance.LoadInterstitial();
     }
 
-    private static void ShowGoogleLoadGoogleInterstisial()
+    public static void ShowGoogleLoadGoogleInterstisial()
     {
         if (isAdRemoved)
         {

@@ -1,0 +1,1 @@
+{"Name":"Alien Blade Arena","PackageName":"com.example.alienblade"}
