@@ -21,13 +21,24 @@ static class Game
             foreach (var f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 if (!f.IsLiteral && !f.IsInitOnly)
                     f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-            type.TypeInitializer?.Invoke(null, null);
+            if (type.TypeInitializer != null && !type.ContainsGenericParameters)
+                RunAgain(type.TypeInitializer);
         }
         promo?.Stop();
         promo = null;
         Environment.SetEnvironmentVariable("WWW_PROXY", "http://127.0.0.1:9");
         Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N")));
         Host.Reset();
+    }
+
+    /// <summary>Runs a type initializer again: reflection's Invoke of one does nothing on .NET 10.</summary>
+    static void RunAgain(ConstructorInfo initializer)
+    {
+        var method = new System.Reflection.Emit.DynamicMethod("cctor", null, null, initializer.DeclaringType.Module, true);
+        var il = method.GetILGenerator();
+        il.Emit(System.Reflection.Emit.OpCodes.Call, initializer);
+        il.Emit(System.Reflection.Emit.OpCodes.Ret);
+        method.Invoke(null, null);
     }
 
     /// <summary>Serves a folder (the promotion server stand-in's own data by default) as promo.example.</summary>
