@@ -161,6 +161,13 @@ public static class Scenes
         Make("shield1", new Vector3(-0.5f, 1, 0.5f), go.transform).AddComponent<Renderer>();
         Make("shield2", new Vector3(-0.5f, 1, 0.5f), go.transform).AddComponent<Renderer>();
         weapon.axe1 = go.transform.FindChild("axe1").gameObject;
+        weapon.axe2 = go.transform.FindChild("axe2").gameObject;
+        weapon.morningStar = go.transform.FindChild("morningstar01").gameObject;
+        weapon.sword1 = go.transform.FindChild("sword1").gameObject;
+        weapon.sword2 = go.transform.FindChild("sword2").gameObject;
+        weapon.sword3 = go.transform.FindChild("sword3").gameObject;
+        weapon.shield1 = go.transform.FindChild("shield1").gameObject;
+        weapon.shield2 = go.transform.FindChild("shield2").gameObject;
         return Host.Prefab(go);
     }
 
@@ -260,7 +267,9 @@ public static class Scenes
         demo.TextTimeMesh = demo.gameObject.AddComponent<TextMesh>();
         demo.TextTimeMesh.text = "02:00";
         demo.PruchaseLable = Text("PurchaseLabel", Vector3.zero, null, "Buy the full version").gameObject;
+        demo.PruchaseLable.SetActive(false);
         demo.Home = Button("Home", new Vector3(-1.6f, 0.7f, 2), cam.transform, 0.3f, 0.3f);
+        demo.Home.SetActive(false);
         demo.JoystickDisable = sticks;
         demo.WeaponChangeDisable = weaponChange;
         Make("FullAdInPlayArea", Vector3.zero).AddComponent<FullAdInPlayArea>();

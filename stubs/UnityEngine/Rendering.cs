@@ -298,6 +298,7 @@ namespace UnityEngine
 
         public AnimationState this[string name] => states.TryGetValue(name, out var s) ? s : null;
 
+        /// <summary>Stops the other clips; a clip that is already playing goes on without rewinding.</summary>
         public bool Play(string name)
         {
             var state = this[name];
@@ -306,21 +307,17 @@ namespace UnityEngine
                 Debug.Log("The animation state " + name + " could not be played because it couldn't be found!");
                 return false;
             }
+            bool playing = state.enabled;
             foreach (var other in states.Values)
                 other.enabled = false;
             state.enabled = true;
-            state.time = 0;
+            if (!playing)
+                state.time = 0;
             return true;
         }
 
         /// <summary>Fades in instantly: a clip that is already playing goes on, another starts from its beginning.</summary>
-        public void CrossFade(string name)
-        {
-            var state = this[name];
-            if (state == null || state.enabled)
-                return;
-            Play(name);
-        }
+        public void CrossFade(string name) => Play(name);
 
         public bool IsPlaying(string name) => this[name]?.enabled == true;
 
