@@ -27,7 +27,6 @@ namespace UnityEngine
         public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
         public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         public static string loadedLevelName { get; internal set; } = string.Empty;
-        public static int loadedLevel { get; internal set; } = -1;
 
         /// <summary>The folder named by PERSISTENT_DATA_PATH, else one under the user's local data.</summary>
         public static string persistentDataPath
@@ -139,7 +138,6 @@ namespace UnityEngine
         public static void LogError(object message)
         {
             var text = message == null ? "Null" : message.ToString();
-            Host.Errors.Add(text);
             Host.Log.Add(text);
             Console.WriteLine("Error: " + text);
         }

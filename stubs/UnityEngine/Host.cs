@@ -35,9 +35,8 @@ namespace UnityEngine
 
         /// <summary>Length of one frame in unscaled seconds.</summary>
         public static float FrameTime = 1f / 30f;
-        public static int FrameCount { get; private set; }
+        static int FrameCount;
         public static readonly List<string> Log = new List<string>();
-        public static readonly List<string> Errors = new List<string>();
         public static readonly List<string> OpenedUrls = new List<string>();
         public static readonly List<string> Sounds = new List<string>();
         public static readonly List<string> JavaCalls = new List<string>();
@@ -72,7 +71,7 @@ namespace UnityEngine
             mouseTarget = null;
             pendingClick = null;
             FrameCount = 0;
-            foreach (var list in new[] { Log, Errors, OpenedUrls, Sounds, JavaCalls, Labels })
+            foreach (var list in new[] { Log, OpenedUrls, Sounds, JavaCalls, Labels })
                 list.Clear();
             Drawn.Clear();
             QuitRequested = false;
@@ -126,7 +125,6 @@ namespace UnityEngine
                 DestroyNow(g);
             overlapping.Clear();
             mouseTarget = null;
-            Application.loadedLevel = index;
             Application.loadedLevelName = scenes[index].Key;
             scenes[index].Value();
             pendingLoad.isDone = true;

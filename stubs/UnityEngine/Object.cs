@@ -60,7 +60,6 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool activeFlag = true, keepOnLoad, isPrefab;
         public string tag = "Untagged";
-        public int layer;
 
         public GameObject() : this("New Game Object")
         {
@@ -197,7 +196,7 @@ namespace UnityEngine
             {
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (!engineType && (!f.IsPublic || f.IsDefined(typeof(NonSerializedAttribute), false)))
+                    if (f.IsDefined(typeof(NonSerializedAttribute), false) || (!engineType && !f.IsPublic))
                         continue;
                     var value = f.GetValue(this);
                     if (value is Array array && !(value is byte[]))
@@ -249,14 +248,10 @@ namespace UnityEngine
             return co;
         }
 
-        public void StopAllCoroutines() => Host.coroutines.RemoveAll(c => c.owner == this);
-
         public void Invoke(string methodName, float time) => InvokeRepeating(methodName, time, -1);
 
         public void InvokeRepeating(string methodName, float time, float repeatRate) =>
             Host.invokes.Add(new Host.Invocation { owner = this, method = methodName, due = Time.time + time, rate = repeatRate });
-
-        public void CancelInvoke() => Host.invokes.RemoveAll(i => i.owner == this);
     }
 
     public class YieldInstruction

@@ -79,6 +79,7 @@ namespace UnityEngine
     {
         public bool enabled = true;
         public Material sharedMaterial = new Material(Shader.Find("Diffuse"));
+        [NonSerialized]
         bool ownMaterial;
 
         /// <summary>This renderer's own copy of its material, made on first use.</summary>
@@ -92,11 +93,6 @@ namespace UnityEngine
                     ownMaterial = true;
                 }
                 return sharedMaterial;
-            }
-            set
-            {
-                sharedMaterial = value;
-                ownMaterial = true;
             }
         }
     }

@@ -16,11 +16,9 @@ namespace UnityEngine
 
         public WWW(string url)
         {
-            this.url = url;
             task = Fetch(url);
         }
 
-        public string url { get; }
         public bool isDone => task.IsCompleted;
         public byte[] bytes => data;
         public string text => System.Text.Encoding.UTF8.GetString(data);
