@@ -79,7 +79,7 @@ public class PRIDALINAndroidNativeBridge : MonoBehaviour
 	
 	void StartCall()
 	{
-		androidClass = new AndroidJavaClass("com.pridalin.nativebridge.PRIDALINAndroidNativeBridge");
+		androidClass = new AndroidJavaClass("com.game.nativebridge.NativeBridge");
 	}
 	
 	static private bool	notificationShown = false;

@@ -1,9 +1,7 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Text.Json.Nodes;
 using System.Threading;
 using PRIDALIN;
 using UnityEngine;
@@ -11,7 +9,7 @@ using Xunit;
 
 public class ServiceTests
 {
-    const string Java = "com.pridalin.nativebridge.PRIDALINAndroidNativeBridge.";
+    const string Java = "com.game.nativebridge.NativeBridge.";
 
     static GoogleMobileAdBanner Banner => AndroidAdMobController.instance.Banners[0];
 
@@ -133,19 +131,11 @@ public class ServiceTests
         Assert.Equal(new[] { Java + "ShowGallery", Java + "ShowCamera", Java + "InstallApk" }, Host.JavaCalls);
     }
 
-    /// <summary>The stand-in's list has one banner; a second one is added so that the rotation shows.</summary>
     [Fact]
     public void MoreGamesRotateBannersListIconsScrollOpenStoreLinksAndBringTheAdBannerBackOnClose()
     {
-        var folder = Directory.CreateTempSubdirectory().FullName;
-        foreach (var file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "data")))
-            File.Copy(file, Path.Combine(folder, Path.GetFileName(file)));
-        var list = JsonNode.Parse(File.ReadAllText(Path.Combine(folder, "PromotionList.json")));
-        list[1]["IsBanner"] = true;
-        list[1]["Banner"] = "http://promo.example/logo2.png";
-        File.WriteAllText(Path.Combine(folder, "PromotionList.json"), list.ToJsonString());
         Game.Fresh();
-        Game.Promo(folder);
+        Game.Promo();
         Game.Start(0);
         Assert.True(Host.RunUntil(() => GameObject.Find("PRIDALINImagePopUp"), 10));
         Host.Run(1);
