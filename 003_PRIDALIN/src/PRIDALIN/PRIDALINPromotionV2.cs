@@ -121,15 +121,7 @@ public class PRIDALINPromotionV2 : MonoBehaviour
     /// </summary>
     private static List<PRIDALINPromotionElement> ParseList(string json)
     {
-        List<object> entries;
-        try
-        {
-            entries = Json.Deserialize(json) as List<object>;
-        }
-        catch (Exception)
-        {
-            return null;
-        }
+        var entries = Json.Deserialize(json) as List<object>;
         if (entries == null)
         {
             return null;
