@@ -190,7 +190,7 @@ public static class Scenes
         return go;
     }
 
-    /// <summary>An alien of kind 4 to 8 with its set-up script, its follower and its score.</summary>
+    /// <summary>An alien of kind 4 to 8 with its set-up script, its follower, its score and its own blood and death effects.</summary>
     static GameObject Alien(int kind, Vector3 position)
     {
         var go = Make("Alien0" + kind, position);
@@ -200,6 +200,8 @@ public static class Scenes
         box.center = new Vector3(0, 1, 0);
         Clips(go, ("attack2", 1f, WrapMode.Once), ("move_loop", 1f, WrapMode.Loop), ("death", 1f, WrapMode.Once));
         go.AddComponent<AudioSource>();
+        Make("MonsterBlood", new Vector3(0, 1, 0), go.transform).AddComponent<Renderer>();
+        Make("MonsterDead", Vector3.zero, go.transform).AddComponent<Renderer>();
         var power = Host.Prefab(Power(kind));
         switch (kind)
         {
@@ -254,11 +256,9 @@ public static class Scenes
 
         var vars = Make("Vars", Vector3.zero).AddComponent<ad>();
         vars.SpawnPoint = Make("SpawnPoint", new Vector3(0, 0, 25)).transform;
-        vars.Aliens = new[] { Host.Prefab(Alien(5, Vector3.zero)), Host.Prefab(Alien(6, Vector3.zero)), Host.Prefab(Alien(7, Vector3.zero)),
-                              Host.Prefab(Alien(8, Vector3.zero)), Host.Prefab(Alien(4, Vector3.zero)) };
+        vars.Aliens = new[] { Host.Prefab(Alien(4, Vector3.zero)), Host.Prefab(Alien(5, Vector3.zero)), Host.Prefab(Alien(6, Vector3.zero)),
+                              Host.Prefab(Alien(7, Vector3.zero)), Host.Prefab(Alien(8, Vector3.zero)) };
         Alien(4, new Vector3(0, 0, 20));
-        Make("MonsterBlood", Vector3.zero).AddComponent<Renderer>();
-        Make("MonsterDead", Vector3.zero).AddComponent<Renderer>();
         for (int kind = 4; kind <= 8; kind++)
             Make("AlienSpot" + kind, Vector3.zero);
         Power(1).transform.position = new Vector3(-6, 0, -6);

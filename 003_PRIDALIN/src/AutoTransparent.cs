@@ -1,9 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Added by ClearSight to an obstacle between the camera and the player. The renderer fades while
-/// BeTransparent is called every frame; the first frame without a call restores the colour and
-/// removes this component.
+/// Added by ClearSight to an obstacle between the camera and the player. The renderer fades through
+/// a transparent shader while BeTransparent is called every frame; the first frame without a call
+/// restores the shader and colour and removes this component.
 /// </summary>
 public class AutoTransparent : MonoBehaviour {
 
@@ -15,6 +15,7 @@ public class AutoTransparent : MonoBehaviour {
 
 	private Material material;
 	private Color originalColor;
+	private Shader originalShader;
 	private bool calledThisFrame;
 
 	/// <summary>
@@ -24,6 +25,9 @@ public class AutoTransparent : MonoBehaviour {
 		if (material == null) {
 			material = GetComponent<Renderer>().material;
 			originalColor = material.color;
+			originalShader = material.shader;
+			// An opaque shader ignores alpha, so the fade needs a transparent one.
+			material.shader = Shader.Find("Transparent/Diffuse");
 		}
 		calledThisFrame = true;
 	}
@@ -31,8 +35,10 @@ public class AutoTransparent : MonoBehaviour {
 	// LateUpdate runs after every Update, so a missing call this frame means the view is clear.
 	void LateUpdate () {
 		if (!calledThisFrame) {
-			if (material != null)
+			if (material != null) {
+				material.shader = originalShader;
 				material.color = originalColor;
+			}
 			Destroy(this);
 			return;
 		}

@@ -100,6 +100,9 @@ namespace UnityEngine
                 touchList[i] = touch;
             else
                 touchList.Add(touch);
+            // The player moves the mouse with the first touch.
+            if (touchList[0].fingerId == fingerId)
+                mousePosition = to;
         }
 
         /// <summary>Clears this frame's down and up states; ended touches go, the others rest.</summary>

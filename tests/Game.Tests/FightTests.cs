@@ -181,31 +181,24 @@ public class FightTests
     public void AliensChaseShowOnRadarHitByKindAndDieIntoAPickupAndTheNextAlien()
     {
         var damage = new[] { 25, 25, 27, 28, 30 };
+        Play();
+        var alien = GameObject.Find("Alien04");
         for (int kind = 4; kind <= 8; kind++)
         {
-            Play();
-            var alien = GameObject.Find("Alien04");
-            if (kind != 4)
-            {
-                Object.Destroy(alien);
-                // Alien04's Start hid these; another alien's Start finds them only while active.
-                foreach (var shared in new[] { "MonsterBlood", "MonsterDead" })
-                    Host.Find(shared).SetActive(true);
-                var prefab = GameObject.Find("Vars").GetComponent<ad>().Aliens.First(a => a.name == "Alien0" + kind);
-                alien = (GameObject)Object.Instantiate(prefab, alien.transform.position, Quaternion.identity);
-            }
             var spot = Host.Find("AlienSpot" + kind);
+            float start = alien.transform.position.z;
+            float health = PlayerFight2.health;
             Host.Run(2.5f);
             Assert.True(alien.animation.IsPlaying("move_loop"));
             Assert.Equal(2, alien.animation["move_loop"].speed);
-            Assert.True(alien.transform.position.z < 15);
+            Assert.True(alien.transform.position.z < start);
             Assert.False(spot.activeSelf);
-            Assert.True(Host.RunUntil(() => PlayerFight2.health < 250, 10));
-            Assert.Equal(250 - damage[kind - 4], PlayerFight2.health);
+            Assert.True(Host.RunUntil(() => PlayerFight2.health < health, 10));
+            Assert.Equal(health - damage[kind - 4], PlayerFight2.health);
             Assert.True(spot.activeSelf);
             Assert.True(alien.animation.IsPlaying("attack2"));
 
-            for (int tap = 0; tap < 3; tap++)
+            for (int tap = 0; tap < 3 && kind == 4; tap++)
                 Host.Tap(GameObject.Find("WeaponChange"));
             Host.Tap(GameObject.Find("Attack"));
             for (int hit = 0; hit < 4; hit++)
@@ -217,18 +210,21 @@ public class FightTests
             }
             Assert.True(alien.animation.IsPlaying("death"));
             Assert.False(spot.activeSelf);
-            Assert.NotNull(GameObject.Find("MonsterDead"));
+            Assert.True(alien.transform.FindChild("MonsterDead").gameObject.activeSelf);
             Assert.Equal(new Vector3(0, 3, 1.2f), Host.Find("Power" + kind + "(Clone)").transform.position);
 
-            GameObject Next() => Host.Objects.FirstOrDefault(g => g.name == "Alien06(Clone)" && g != alien);
+            var dead = alien;
+            GameObject Next() => Host.Find("Alien0" + ((kind - 3) % 5 + 4) + "(Clone)");
             Host.Run(9.5f);
             Assert.Null(Next());
             Assert.True(Host.RunUntil(() => Next() != null, 1));
-            Assert.False(alien);
-            Assert.Equal(new Vector3(0, 0, 25), Next().transform.position);
-            Assert.Equal(1, ad.SharedTracker);
-            Assert.Equal(1, ad.SharedDistroyd);
+            Assert.False(dead);
+            alien = Next();
+            Assert.Equal(new Vector3(0, 0, 25), alien.transform.position);
+            Assert.Equal(kind - 3, ad.SharedTracker);
+            Assert.Equal(kind - 3, ad.SharedDistroyd);
         }
+        Assert.DoesNotContain(Host.Log, line => line.Contains("Exception"));
     }
 
     [Fact]

@@ -111,6 +111,18 @@ public class MenuTests
     }
 
     [Fact]
+    public void ATouchWithoutTheMouseActsOnStartAndOnTheSelectionPlanes()
+    {
+        Game.Fresh();
+        Game.Start();
+        Touch(Host.ScreenPoint(GameObject.Find("Start")).Value);
+        Assert.Equal("Start Scene", Application.loadedLevelName);
+        Host.Run(0.5f);
+        Touch(Host.ScreenPoint(GameObject.Find("NextPlayer")).Value);
+        Assert.Equal(new[] { "Player2" }, Shown());
+    }
+
+    [Fact]
     public void PickedCharacterOfStartSceneIsSpawnedInPlayModeAfterEscapeAndStartAgain()
     {
         Game.Fresh();

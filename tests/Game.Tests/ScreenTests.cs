@@ -219,11 +219,14 @@ public class ScreenTests
         Game.Fresh();
         Game.With<ClearSight>().transform.position = new Vector3(0, 0, -5);
         var wall = Box("Wall", new Vector3(0, 0, -2), new Vector3(2, 2, 0.2f)).GetComponent<Renderer>();
+        var shader = wall.sharedMaterial.shader;
         Host.Run(1);
         Assert.Equal(0.3f, wall.sharedMaterial.color.a, 3);
+        Assert.Equal("Transparent/Diffuse", wall.sharedMaterial.shader.name);
         wall.transform.position = new Vector3(5, 0, -2);
         Host.Run(0.2f);
         Assert.Equal(1, wall.sharedMaterial.color.a);
+        Assert.Same(shader, wall.sharedMaterial.shader);
         Assert.Null(wall.GetComponent<AutoTransparent>());
     }
 
