@@ -213,12 +213,11 @@ public class FightTests
             Assert.True(alien.transform.FindChild("MonsterDead").gameObject.activeSelf);
             Assert.Equal(new Vector3(0, 3, 1.2f), Host.Find("Power" + kind + "(Clone)").transform.position);
 
-            var dead = alien;
             GameObject Next() => Host.Find("Alien0" + ((kind - 3) % 5 + 4) + "(Clone)");
             Host.Run(9.5f);
             Assert.Null(Next());
             Assert.True(Host.RunUntil(() => Next() != null, 1));
-            Assert.False(dead);
+            Assert.False(alien);
             alien = Next();
             Assert.Equal(new Vector3(0, 0, 25), alien.transform.position);
             Assert.Equal(kind - 3, ad.SharedTracker);
