@@ -190,7 +190,7 @@ public static class Scenes
         return go;
     }
 
-    /// <summary>An alien of kind 4 to 8 with its set-up script, its follower, its score and its own blood and death effects.</summary>
+    /// <summary>An alien of kind 4 to 8 with its set-up script, its follower, its score and its own blood, death effects and radar spot.</summary>
     static GameObject Alien(int kind, Vector3 position)
     {
         var go = Make("Alien0" + kind, position);
@@ -202,6 +202,7 @@ public static class Scenes
         go.AddComponent<AudioSource>();
         Make("MonsterBlood", new Vector3(0, 1, 0), go.transform).AddComponent<Renderer>();
         Make("MonsterDead", Vector3.zero, go.transform).AddComponent<Renderer>();
+        Make("AlienSpot" + kind, new Vector3(0, 3, 0), go.transform).AddComponent<Renderer>();
         var power = Host.Prefab(Power(kind));
         switch (kind)
         {
@@ -259,8 +260,6 @@ public static class Scenes
         vars.Aliens = new[] { Host.Prefab(Alien(4, Vector3.zero)), Host.Prefab(Alien(5, Vector3.zero)), Host.Prefab(Alien(6, Vector3.zero)),
                               Host.Prefab(Alien(7, Vector3.zero)), Host.Prefab(Alien(8, Vector3.zero)) };
         Alien(4, new Vector3(0, 0, 20));
-        for (int kind = 4; kind <= 8; kind++)
-            Make("AlienSpot" + kind, Vector3.zero);
         Power(1).transform.position = new Vector3(-6, 0, -6);
 
         var demo = Make("DemoTime", Vector3.zero).AddComponent<DemoTime>();

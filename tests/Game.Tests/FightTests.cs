@@ -183,9 +183,10 @@ public class FightTests
         var damage = new[] { 25, 25, 27, 28, 30 };
         Play();
         var alien = GameObject.Find("Alien04");
-        for (int kind = 4; kind <= 8; kind++)
+        for (int n = 0; n < 6; n++)
         {
-            var spot = Host.Find("AlienSpot" + kind);
+            int kind = n % 5 + 4;
+            var spot = alien.transform.FindChild("AlienSpot" + kind).gameObject;
             float start = alien.transform.position.z;
             float health = PlayerFight2.health;
             Host.Run(2.5f);
@@ -212,6 +213,8 @@ public class FightTests
             Assert.False(spot.activeSelf);
             Assert.True(alien.transform.FindChild("MonsterDead").gameObject.activeSelf);
             Assert.Equal(new Vector3(0, 3, 1.2f), Host.Find("Power" + kind + "(Clone)").transform.position);
+            if (n == 5)
+                break;
 
             GameObject Next() => Host.Find("Alien0" + ((kind - 3) % 5 + 4) + "(Clone)");
             Host.Run(9.5f);
@@ -220,8 +223,8 @@ public class FightTests
             Assert.False(alien);
             alien = Next();
             Assert.Equal(new Vector3(0, 0, 25), alien.transform.position);
-            Assert.Equal(kind - 3, ad.SharedTracker);
-            Assert.Equal(kind - 3, ad.SharedDistroyd);
+            Assert.Equal(n + 1, ad.SharedTracker);
+            Assert.Equal(n + 1, ad.SharedDistroyd);
         }
         Assert.DoesNotContain(Host.Log, line => line.Contains("Exception"));
     }
