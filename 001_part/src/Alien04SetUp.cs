@@ -41,13 +41,13 @@ public class Alien04SetUp : MonoBehaviour
         // value up to 0.1 seconds old.
         InvokeRepeating("FindDistance", 2, 0.1f);
         PlayerSource = GameObject.FindGameObjectWithTag("Player").transform;
-        AlienSpot = GameObject.Find("AlienSpot4");
-        monBlood = GameObject.Find("MonsterBlood");
-        // Blood and death effects are shared scene objects found by name; hiding them here means
-        // every alien of this kind switches the same ones.
+        AlienSpot = transform.FindChild("AlienSpot4").gameObject;
+        monBlood = transform.FindChild("MonsterBlood").gameObject;
+        // The spot, blood and death effects are this alien's own children, found even while hidden,
+        // so two aliens never switch each other's. Blood and death are hidden at start.
         if (monBlood.active == flag)
             monBlood.active = false;
-        MonsterDead = GameObject.Find("MonsterDead");
+        MonsterDead = transform.FindChild("MonsterDead").gameObject;
         if (MonsterDead.active == flag)
             MonsterDead.active = false;
     }

@@ -39,13 +39,13 @@ public class Alien05SetUp : MonoBehaviour
         // the alien idle and off the radar.
         InvokeRepeating("FindDistance", 2, 0.1f);
         PlayerSource = GameObject.FindGameObjectWithTag("Player").transform;
-        AlienSpot = GameObject.Find("AlienSpot5");
-        monBlood = GameObject.Find("MonsterBlood");
-        // Blood and death effects are shared scene objects found by name, so all aliens toggle the
-        // same ones.
+        AlienSpot = transform.FindChild("AlienSpot5").gameObject;
+        monBlood = transform.FindChild("MonsterBlood").gameObject;
+        // The spot, blood and death effects are this alien's own children, found even while hidden,
+        // so two aliens never switch each other's. Blood and death are hidden at start.
         if (monBlood.active == flag)
             monBlood.active = false;
-        MonsterDead = GameObject.Find("MonsterDead");
+        MonsterDead = transform.FindChild("MonsterDead").gameObject;
         if (MonsterDead.active == flag)
             MonsterDead.active = false;
     }

@@ -39,13 +39,13 @@ public class Alien06SetUp : MonoBehaviour
         // work with a value up to 0.1 seconds old.
         InvokeRepeating("FindDistance", 2, 0.1f);
         PlayerSource = GameObject.FindGameObjectWithTag("Player").transform;
-        AlienSpot = GameObject.Find("AlienSpot6");
-        monBlood = GameObject.Find("MonsterBlood");
-        // Shared blood and death objects are found by name and hidden, so one alien's effects are
-        // the same objects as another's.
+        AlienSpot = transform.FindChild("AlienSpot6").gameObject;
+        monBlood = transform.FindChild("MonsterBlood").gameObject;
+        // The spot, blood and death effects are this alien's own children, found even while hidden,
+        // so two aliens never switch each other's. Blood and death are hidden at start.
         if (monBlood.active == flag)
             monBlood.active = false;
-        MonsterDead = GameObject.Find("MonsterDead");
+        MonsterDead = transform.FindChild("MonsterDead").gameObject;
         if (MonsterDead.active == flag)
             MonsterDead.active = false;
     }

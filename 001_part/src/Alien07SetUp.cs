@@ -38,12 +38,13 @@ public class Alien07SetUp : MonoBehaviour
         // The 2 second delay leaves the initial 9999.99 in place, keeping the alien idle at first.
         InvokeRepeating("FindDistance", 2, 0.1f);
         PlayerSource = GameObject.FindGameObjectWithTag("Player").transform;
-        AlienSpot = GameObject.Find("AlienSpot7");
-        monBlood = GameObject.Find("MonsterBlood");
-        // Shared blood and death objects are found by name and hidden at start.
+        AlienSpot = transform.FindChild("AlienSpot7").gameObject;
+        monBlood = transform.FindChild("MonsterBlood").gameObject;
+        // The spot, blood and death effects are this alien's own children, found even while hidden,
+        // so two aliens never switch each other's. Blood and death are hidden at start.
         if (monBlood.active == flag)
             monBlood.active = false;
-        MonsterDead = GameObject.Find("MonsterDead");
+        MonsterDead = transform.FindChild("MonsterDead").gameObject;
         if (MonsterDead.active == flag)
             MonsterDead.active = false;
     }

@@ -38,12 +38,13 @@ public class Alien08SetUp : MonoBehaviour
         // Sampling starts after 2 seconds, then repeats every 0.1 seconds.
         InvokeRepeating("FindDistance", 2, 0.1f);
         PlayerSource = GameObject.FindGameObjectWithTag("Player").transform;
-        AlienSpot = GameObject.Find("AlienSpot8");
-        monBlood = GameObject.Find("MonsterBlood");
-        // Shared blood and death objects are found by name and hidden at start.
+        AlienSpot = transform.FindChild("AlienSpot8").gameObject;
+        monBlood = transform.FindChild("MonsterBlood").gameObject;
+        // The spot, blood and death effects are this alien's own children, found even while hidden,
+        // so two aliens never switch each other's. Blood and death are hidden at start.
         if (monBlood.active == flag)
             monBlood.active = false;
-        MonsterDead = GameObject.Find("MonsterDead");
+        MonsterDead = transform.FindChild("MonsterDead").gameObject;
         if (MonsterDead.active == flag)
             MonsterDead.active = false;
     }

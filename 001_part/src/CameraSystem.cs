@@ -27,11 +27,10 @@ public class CameraSystem : MonoBehaviour
         // with a clear line to the target tagged Player.
         Physics.Linecast(PointMax.position, target.position, out hit);
 
-        // If a linecast hits nothing, hit.collider is null and the tag read throws; the catch logs
-        // it and the camera stays put for that frame.
+        // A linecast that hits nothing leaves hit.collider null, which counts as no clear line.
         try
         {
-            if (hit.collider.gameObject.tag == "Player")
+            if (hit.collider && hit.collider.gameObject.tag == "Player")
             {
                 Debug.DrawLine(PointMax.position, target.position, Color.cyan);
                
@@ -48,7 +47,7 @@ public class CameraSystem : MonoBehaviour
 
                 Physics.Linecast(PointMiddle.position, target.position, out hit);
                 Debug.DrawLine(PointMiddle.position, target.position, Color.cyan);
-                if (hit.collider.gameObject.tag == "Player")
+                if (hit.collider && hit.collider.gameObject.tag == "Player")
                 {
                     transform.position = Vector3.Lerp(transform.position, PointMiddle.position, Time.deltaTime * 10);
                     

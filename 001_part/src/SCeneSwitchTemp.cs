@@ -20,8 +20,8 @@ public class SCeneSwitchTemp : MonoBehaviour
                 Application.LoadLevel(4);
             }
         }
-        // Opens the page again on every frame V is held.
-        if (Input.GetKey(KeyCode.V))
+        // Opens the page once for each press of V.
+        if (Input.GetKeyDown(KeyCode.V))
         {
             Application.OpenURL("http://www.eltetix.example/iphoneapps/eltetix.html");
         }

@@ -35,8 +35,10 @@ public class TempWalk : MonoBehaviour
         {
             transform.Translate(new Vector3(Time.deltaTime*5, 0, 0));
         }
-        // ForwardDirection.y is never reset here, so the fall speed grows by 9.81 per second. The
-        // move is scaled by twice deltaTime.
+        // On the ground the fall starts again from rest; in the air it grows by 9.81 per second.
+        // The move is scaled by twice deltaTime.
+        if (charController.isGrounded)
+            ForwardDirection.y = 0;
         ForwardDirection.y -= gravity*Time.deltaTime;
         charController.Move(ForwardDirection*(Time.deltaTime*2));
     }

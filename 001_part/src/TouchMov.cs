@@ -35,8 +35,8 @@ public class TouchMov : MonoBehaviour
     }
 
     /// <summary>
-    /// Starts a new MoveByKey every frame. Without an attack it finishes this frame. With one, its
-    /// turn and move run 0.6 seconds later, so several can be pending at once.
+    /// Starts a new MoveByKey every frame, which turns and moves this frame. One that starts an
+    /// attack only holds the hit flags for 0.6 seconds, and no other starts one while they are up.
     /// </summary>
     public virtual void Update() => StartCoroutine(MoveByKey());
 
@@ -76,7 +76,7 @@ public class TouchMov : MonoBehaviour
         }
         // Triggered by playAnim.IsAttacking or a fresh O press. RendererStatus and hitMonster stay
         // true for 0.6 seconds, then clear.
-        if (playAnim.IsAttacking == ea || Input.GetKeyDown(KeyCode.O))
+        if ((playAnim.IsAttacking == ea || Input.GetKeyDown(KeyCode.O)) && !hitMonster)
         {
             RendererStatus = true;
             hitMonster = true;
@@ -95,6 +95,7 @@ public class TouchMov : MonoBehaviour
             yield return new WaitForSeconds(0.6f);
             RendererStatus = false;
             hitMonster = false;
+            yield break;
         }
         Vector3 currentAngles = transform.eulerAngles;
         // Mouse X turns yaw by 2 degrees per axis unit. Pitch and roll stay unchanged.

@@ -68,13 +68,16 @@ public class menu : MonoBehaviour
 			for (int j = touches.Length; i < j; i++)
 			{
 				vector = touches[i].position;
-				// Touch y counts from the bottom and GUI rects from the top, so y is flipped.
+				// Touch y counts from the bottom and GUI rects from the top, so y is flipped, then
+				// both are taken back to the 800x480 layout that OnGUI scales.
 				vector.y = Screen.height - vector.y;
+				vector.x *= native_width / Screen.width;
+				vector.y *= native_height / Screen.height;
 				if (RectbtnPause.Contains(vector))
 				{
-					if (Input.GetTouch(0).phase == TouchPhase.Began || Input.GetTouch(0).phase == TouchPhase.Ended)
+					if (touches[i].phase == TouchPhase.Began || touches[i].phase == TouchPhase.Ended)
 					{
-						start = Input.GetTouch(0).deltaPosition;
+						start = touches[i].deltaPosition;
 						showMe = true;
 						Time.timeScale = 0;
 					}

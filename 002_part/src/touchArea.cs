@@ -74,14 +74,16 @@ public class touchArea : MonoBehaviour
 				
 				Vector2 newPos;
 				newPos = touch.position;
-				// Touch y counts from the bottom and GUI rects from the top, so y is flipped
-				// before the Contains tests.
+				// Touch y counts from the bottom and GUI rects from the top, so y is flipped, then
+				// both are taken back to the 480x800 layout that OnGUI scales before the Contains tests.
 				newPos.y = Screen.height - newPos.y;
+				newPos.x *= native_width / Screen.width;
+				newPos.y *= native_height / Screen.height;
 				if (RectSelPlayer.Contains(newPos))
 				{
-					// Only the Began phase of the first touch cycles, so a held finger does not
+					// Only the Began phase of the touch cycles, so a held finger does not
 					// switch characters every frame.
-					if (Input.GetTouch(0).phase == TouchPhase.Began)
+					if (touch.phase == TouchPhase.Began)
 					{
 						if (CharacterNum == 1)
 						{

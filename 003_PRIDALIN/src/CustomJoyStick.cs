@@ -38,10 +38,10 @@ public class CustomJoyStick : MonoBehaviour {
 			Center.y 			=  768f - Center.y;
 			Center 				*= Screen.height/768f;
 		}else {
-			SizeOfJoyStick 		*= Screen.width/1024f;
-			SizeOfJoyStickPad 	*= Screen.width/1024f;
+			SizeOfJoyStick 		*= Screen.width/768f;
+			SizeOfJoyStickPad 	*= Screen.width/768f;
 			Center.y 			=  1024f - Center.y;
-			Center 				*= Screen.width/1024f;
+			Center 				*= Screen.width/768f;
 		}
 		JoyStickPad = new Rect(Center.x-SizeOfJoyStickPad/2, Center.y-SizeOfJoyStickPad/2, SizeOfJoyStickPad, SizeOfJoyStickPad);
 		JoyStick 	= new Rect(Center.x-SizeOfJoyStick/2, 	 Center.y-SizeOfJoyStick/2, 	SizeOfJoyStick, 	SizeOfJoyStick);

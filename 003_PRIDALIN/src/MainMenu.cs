@@ -9,7 +9,7 @@ public class MainMenu : MonoBehaviour {
 		if (loadOp != null)
 			cntr.text =string.Empty +loadOp.progress.ToString ();
 		print ("===="+ counter);
-		if(Input.GetMouseButton(1)){
+		if(Input.GetMouseButtonDown(1)){
 			loadOp = Application.LoadLevelAsync(1);
 			
 		}
@@ -26,7 +26,7 @@ public class MainMenu : MonoBehaviour {
 		// Nothing is drawn until a load has started.
 		if (loadOp == null)
 			return;
-		string myString = "Loading " + loadOp.progress.ToString () + "%";
+		string myString = "Loading " + (loadOp.progress * 100).ToString () + "%";
 		// OnGUI can run several times per frame, so counter counts GUI passes, not frames.
 		counter = counter + 1;
 		myString = myString + " (" + counter.ToString () + ")";

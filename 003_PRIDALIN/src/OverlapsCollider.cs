@@ -22,9 +22,11 @@ public class OverlapsCollider : MonoBehaviour {
 	
 	void GetColliderList(){
 		Collider[] hitcolliders;
-		// Runs every 0.5 s. Both lists gain one entry per collider found on each scan, including
-		// this object's own collider.
+		// Runs every 0.5 s. Each scan refills both lists with one entry per collider found,
+		// including this object's own collider.
 		hitcolliders = Physics.OverlapSphere(transform.position,radius);
+		ColliderNameList.Clear();
+		distanceList.Clear();
 		foreach(Collider collide in hitcolliders)
 		{
 			// This is the squared distance between centers. Index i in distanceList matches index

@@ -290,9 +290,12 @@ public class PRIDALINAndroidNativeBridge : MonoBehaviour
 	private IEnumerator WaitAndSendScreenSize( OnGotScreenSize onGotScreenSize )
 	{
 		print ("*****WaitAndSendScreenSize(OnGotScreenSize onGotScreenSize)");
-		rectAdsWidth			= adRectPlgnin.width;
-		rectAdsHeight			= adRectPlgnin.height;
-		rectAdsSizeFetched		= adRectPlgnin.IsLoaded;
+		if (adRectPlgnin != null)
+		{
+			rectAdsWidth			= adRectPlgnin.width;
+			rectAdsHeight			= adRectPlgnin.height;
+			rectAdsSizeFetched		= adRectPlgnin.IsLoaded;
+		}
 		
 		//ADMOB INCLUDE_START
 		print ("*-*-*-*-rectAdsSize : " + rectAdsWidth + "," + rectAdsHeight + ":: rectAdsSizeFetched : " + rectAdsSizeFetched + " :: isRectAdsVisible : " + isRectAdsVisible);

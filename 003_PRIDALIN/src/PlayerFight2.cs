@@ -36,6 +36,7 @@ public class PlayerFight2: MonoBehaviour {
 	}
 	void Start(){
 		health = 250f;
+		ReSpawnPoint = transform.position;
 		CurrentHealth = health;
 		// The bar refreshes every 0.5 s after a 1 s delay, so a hit shows on the bar at the next
 		// tick, not at once.

@@ -37,10 +37,10 @@ public class over3 : MonoBehaviour {
 				print ("  Not Found");
 				
 				// Point1's world position is written as localPosition. The two agree only when
-				// there is no parent.
+				// there is no parent. The sphere is searched again there, and then at PointMin.
 				transform.localPosition=Point1.position;
 				
-				if (col && col.tag == "Player")
+				if (System.Array.Exists(Physics.OverlapSphere(transform.position, radius), c => c.tag == "Player"))
 				{
 					print("found at point1");
 				}
@@ -50,7 +50,7 @@ public class over3 : MonoBehaviour {
 					print("Still Not Found");
 					
 					transform.localPosition=PointMin.position;
-					if (col && col.tag == "Player")
+					if (System.Array.Exists(Physics.OverlapSphere(transform.position, radius), c => c.tag == "Player"))
 					{
 						print("Finaly found at point1");
 					}

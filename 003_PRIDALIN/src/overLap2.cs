@@ -20,6 +20,7 @@ public class overLap2 : MonoBehaviour
 	Transform FindNearestPointInSphere (float radius)
 	{
 		Transform target = null;
+		float nearest = minDist;
 		
 		Collider[] colliders = Physics.OverlapSphere (this.transform.position, radius);
 		
@@ -32,10 +33,9 @@ public class overLap2 : MonoBehaviour
 				var distSqr = Vector3.Distance (transform.position, col.transform.position);
 				Debug.Log ("Dist" + distSqr);
 		
-				if (distSqr < minDist) {
-					// minDist only shrinks and is never reset, so later calls need a nearer player
-					// to return anything.
-					minDist = distSqr;
+				if (distSqr < nearest) {
+					// Each search starts again from minDist and keeps the nearest player found.
+					nearest = distSqr;
 					target = col.transform;
 				} else {
 					// Translate uses Point1's position as a local-space offset.

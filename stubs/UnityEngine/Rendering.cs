@@ -226,6 +226,7 @@ namespace UnityEngine
         {
             group = Vector2.zero;
             color = Color.white;
+            matrix = default;
         }
 
         internal static void Record(string label)
@@ -238,8 +239,11 @@ namespace UnityEngine
 
         public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode)
         {
+            // Recorded where it lands on the screen: a matrix that was set scales and moves it.
+            var s = matrix.scale == Vector3.zero ? Vector3.one : matrix.scale;
             if (Event.current.type == EventType.Repaint)
-                Host.Drawn.Add((image, new Rect(position.x + group.x, position.y + group.y, position.width, position.height), color));
+                Host.Drawn.Add((image, new Rect((position.x + group.x) * s.x + matrix.position.x, (position.y + group.y) * s.y + matrix.position.y,
+                                                position.width * s.x, position.height * s.y), color));
         }
 
         public static void Label(Rect position, string text) => Record(text);

@@ -18,14 +18,14 @@ public class FightTests
 
     static Component Add(GameObject go, string type) => go.AddComponent(typeof(ad).Assembly.GetType(type));
 
-    /// <summary>A bare alien of a kind, far from the tagged player, with the objects its Start looks up.</summary>
+    /// <summary>A bare alien of a kind, far from the tagged player, with the children its Start looks up.</summary>
     static GameObject Alien(int kind)
     {
         Game.Fresh();
         Player(Vector3.zero);
-        foreach (var name in new[] { "MonsterBlood", "MonsterDead", "AlienSpot" + kind })
-            new GameObject(name);
         var alien = new GameObject("Alien0" + kind);
+        foreach (var name in new[] { "MonsterBlood", "MonsterDead", "AlienSpot" + kind })
+            new GameObject(name).transform.parent = alien.transform;
         alien.transform.position = new Vector3(0, 0, 50);
         alien.AddComponent<BoxCollider>();
         var clips = alien.AddComponent<Animation>();
@@ -154,6 +154,20 @@ public class FightTests
 
         Host.Key(KeyCode.O);
         Assert.True(touchMov.GetComponent<Animation>().IsPlaying("1h_attack2"));
+
+        // Walking on while the attack holds for many frames: each frame moves at once.
+        playAnim.IsAttacking = true;
+        var at = touchMov.transform.position;
+        Host.KeyDown(KeyCode.W);
+        Host.Run(0.3f);
+        Assert.True((touchMov.transform.position - at).magnitude > 1.5f);
+        Assert.True(touchMov.GetComponent<TouchMov>().hitMonster);
+        Host.KeyUp(KeyCode.W);
+
+        // After standing a while, a step off a ledge starts the fall from rest.
+        walk.transform.position = new Vector3(20, 10, 0);
+        Host.Frame();
+        Assert.True(walk.transform.position.y > 9.9f);
     }
 
     [Fact]
@@ -214,7 +228,15 @@ public class FightTests
             Assert.True(alien.transform.FindChild("MonsterDead").gameObject.activeSelf);
             Assert.Equal(new Vector3(0, 3, 1.2f), Host.Find("Power" + kind + "(Clone)").transform.position);
             if (n == 5)
+            {
+                // A second alien in the scene while this one bleeds and dies hides only its own effects.
+                var other = (GameObject)Object.Instantiate(GameObject.Find("Vars").GetComponent<ad>().Aliens[3]);
+                Host.Frame();
+                Assert.False(other.transform.FindChild("MonsterBlood").gameObject.activeSelf);
+                Assert.True(alien.transform.FindChild("MonsterBlood").gameObject.activeSelf);
+                Assert.True(alien.transform.FindChild("MonsterDead").gameObject.activeSelf);
                 break;
+            }
 
             GameObject Next() => Host.Find("Alien0" + ((kind - 3) % 5 + 4) + "(Clone)");
             Host.Run(9.5f);
@@ -295,7 +317,8 @@ public class FightTests
         Host.Run(0.5f);
         Assert.Equal(0.9f, GameObject.Find("PlayerHealthBar").transform.localScale.x, 3);
         Assert.True(Host.RunUntil(() => player.animation.IsPlaying("dead3"), 15));
-        Assert.Contains("death", Host.Sounds);
+        player.SendMessage("ApplyDamage", 25);
+        Assert.Single(Host.Sounds, s => s == "death");
         Assert.Null(GameObject.Find("Controll Menu"));
         Assert.True(Host.RunUntil(() => !player.activeSelf, 1.1f));
         Assert.Equal("2", GameObject.Find("PlayerLifeFont").GetComponent<TextMesh>().text);

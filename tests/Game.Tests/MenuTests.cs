@@ -39,9 +39,9 @@ public class MenuTests
             kind.GetField("Character" + i).SetValue(script, Host.Prefab(new GameObject("C" + i)));
         if (script is touchArea area)
         {
-            // Its native layout size: only there do its drawn rects and its touch tests agree.
-            Screen.width = 480;
-            Screen.height = 800;
+            // Twice its native layout size, so its GUI is drawn scaled by 2.
+            Screen.width = 960;
+            Screen.height = 1600;
             area.alphaF = 1;
             area.btnSelPlayer = new Texture2D(1, 1);
             area.btnPlay = new Texture2D(1, 1);

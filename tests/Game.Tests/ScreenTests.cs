@@ -133,14 +133,14 @@ public class ScreenTests
 
     /// <summary>
     /// The menu pauses on a touch or Escape, PlayControl on Escape; only PlayControl resumes, on P.
-    /// The screen is the menu's 800x480 layout, where its GUI is not scaled.
+    /// The screen is twice the menu's 800x480 layout, so its GUI is drawn scaled by 2.
     /// </summary>
     [Fact]
     public void EscapeOrATouchOnThePauseRectPausesAndPResumes()
     {
         Game.Fresh();
-        Screen.width = 800;
-        Screen.height = 480;
+        Screen.width = 1600;
+        Screen.height = 960;
         var menu = Game.With<menu>("HUD");
         menu.btnPlay = new Texture2D(80, 80);
         menu.RectbtnPause = new Rect(700, 20, 80, 80);
@@ -150,11 +150,14 @@ public class ScreenTests
         control.txtStop = Game.With<GUITexture>("Stop");
         Host.Frame();
         Assert.DoesNotContain(Host.Drawn, d => d.texture == menu.btnPlay);
-        Host.TouchBegin(0, new Vector2(740, 480 - 60));
+        Host.TouchBegin(0, new Vector2(100, 100));
+        Host.Frame();
+        Host.TouchBegin(1, new Vector2(1480, 960 - 120));
         Host.Frame();
         Assert.Equal(0, Time.timeScale);
         Assert.Contains(Host.Drawn, d => d.texture == menu.btnPlay);
         Host.TouchEnd(0);
+        Host.TouchEnd(1);
         Host.Frame();
         Host.Key(KeyCode.P);
         Assert.Equal(1, Time.timeScale);
@@ -322,22 +325,27 @@ public class ScreenTests
         Game.Fresh();
         Box("Hero", new Vector3(1, 0, 0), Vector3.one, "Player");
         Box("Rock", new Vector3(0, 0, 1), Vector3.one);
+        Box("Guard", new Vector3(0, 0, 50), Vector3.one, "Player");
         var over = Game.With<over3>();
         over.radius = 2;
         over.Point1 = At(0, 0, 30);
         over.PointMin = At(0, 0, 50);
         var lap = Game.With<overLap2>();
-        lap.minDist = 10;
+        lap.minDist = 2;
         lap.Point1 = At(0, 0, 1);
         var scan = Game.With<OverlapsCollider>();
         scan.radius = 2;
         Host.Key(KeyCode.E);
         Assert.Contains("Found", Host.Log);
         Assert.Contains("Still Not Found", Host.Log);
+        Assert.Contains("Finaly found at point1", Host.Log);
         Near(new Vector3(0, 0, 50), over);
         Assert.Contains("Dist1", Host.Log);
         Assert.Equal(new[] { "Hero", "Rock" }, scan.ColliderNameList);
         Assert.Equal(new[] { 1f, 1f }, scan.distanceList);
+        Host.Run(0.5f);
+        Assert.Equal(new[] { "Hero", "Rock" }, scan.ColliderNameList);
+        GameObject.Find("Hero").transform.position = new Vector3(2.5f, 0, 0);
         Host.Key(KeyCode.E);
         Near(new Vector3(0, 0, 1), lap);
     }

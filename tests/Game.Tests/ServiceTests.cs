@@ -177,10 +177,22 @@ public class ServiceTests
         Assert.True(Host.Tap(icon));
         Assert.True(Host.Tap(upper));
         Assert.Equal(new[] { "market://details?id=com.example.game2", "market://details?id=com.example.game1" }, Host.OpenedUrls);
+        Assert.True(Host.RunUntil(() => shown() == 2, 6));
         Assert.True(Host.Tap(GameObject.Find("MorePop_Close")));
         Host.Run(1.1f);
         Assert.Null(GameObject.Find("PRIDALINMorePopUp"));
         Assert.True(Banner.IsOnScreen);
+
+        // Reopened on a list with one banner left and an HTML view among the icons: the banner
+        // rotation starts from that banner and the popup shows the other icons.
+        var list = PRIDALINPromotionV2.Instance.ListOfPromotionElements;
+        list.RemoveAt(0);
+        list[1].IsHTMLView = true;
+        Assert.True(PRIDALINMorePopUp.Instance.Show());
+        Host.Run(2.1f);
+        Assert.Null(GameObject.Find("MorePop_Action_IconElements$com.example.game3"));
+        Assert.True(Host.Tap(upper));
+        Assert.Equal("market://details?id=com.example.game2", Host.OpenedUrls.Last());
     }
 
     [Fact]

@@ -216,10 +216,12 @@ public class PRIDALINAdManager : MonoBehaviour
         // override a show request.
         if (doShow && !isAdRemoved && !isBugReporterVisible) {
             PRIDALINAndroidNativeBridge.Instance.ShowBannerAd();
+            isAndroidAdsVisible = true;
 		}
         else
         {
             PRIDALINAndroidNativeBridge.Instance.HideBannerAd();
+            isAndroidAdsVisible = false;
         }
     }
 

@@ -355,6 +355,7 @@ public class PRIDALINMorePopUp : MonoBehaviour
         {
             BannerElements.Clear();
             ItemElements.Clear();
+            BannerCounter = 0;
 
             // Both lists are rebuilt from the current promotion elements on every call.
             for (var i = 0; i < PRIDALINPromotionV2.Instance.ListOfPromotionElements.Count; i++)
@@ -364,14 +365,14 @@ public class PRIDALINMorePopUp : MonoBehaviour
                 {
                     BannerElements.Add(element);
                 }
-                // Only type "3" elements with a loaded logo become icons.
+                // Only type "3" elements with a loaded logo and no HTML view become icons.
                 if (element.AdsType == "3")
                 {
                     if(element.ImageLogo_Texture)
                     {
                         if (element.IsHTMLView)
                         {
-                            return true;
+                            continue;
                         }
                         ItemElements.Add(element);
                     }
