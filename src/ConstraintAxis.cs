@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang;
 
 /// <summary>
 /// Unity stores this as its index, so reordering the values changes saved fields.

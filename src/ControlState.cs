@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang;
 
 /// <summary>
 /// Stored as the index of each state, so inserting or reordering states changes saved values.

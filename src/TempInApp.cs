@@ -1,6 +1,4 @@
 using System;
-using System.Linq;
-using Boo.Lang;
 using UnityEngine;
 
 [Serializable]

@@ -1,6 +1,4 @@
 using System;
-using Boo.Lang;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -24,7 +22,7 @@ public class TimerScript : MonoBehaviour
         int sec = (int) (t%60);
         int fraction = (int) ((t*100)%100);
         textTime = string.Format("{0:00}:{1:00}:{2:000}", min, sec, fraction);
-        mt.text = RuntimeServices.op_Addition(string.Empty, textTime);
+        mt.text = string.Empty + textTime;
     }
 
     public void Main()

@@ -1,8 +1,4 @@
 using System;
-using System.Collections.Generic;
-using System.Xml.Linq;
-using Boo.Lang;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]

@@ -1,7 +1,5 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using Boo.Lang;
 
 [System.Serializable]
 public class loading : MonoBehaviour

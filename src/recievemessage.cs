@@ -1,7 +1,5 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using Boo.Lang;
 
 [System.Serializable]
 public class recievemessage : MonoBehaviour
@@ -11,7 +9,7 @@ public class recievemessage : MonoBehaviour
 	/// </summary>
 	public virtual void ApplyDamage(float damage)
 	{
-		Debug.Log(RuntimeServices.op_Addition("Recieve MEssage ", damage));
+		Debug.Log("Recieve MEssage " + damage);
 	}
 	
 }

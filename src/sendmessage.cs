@@ -1,7 +1,5 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using Boo.Lang;
 
 [System.Serializable]
 public class sendmessage : MonoBehaviour
@@ -20,7 +18,7 @@ public class sendmessage : MonoBehaviour
 
 	public virtual void ApplyDamage(float damage)
 	{
-		Debug.Log(RuntimeServices.op_Addition("Send Message ", damage));
+		Debug.Log("Send Message " + damage);
 	}
 	
 }
