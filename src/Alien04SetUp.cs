@@ -36,7 +36,6 @@ public class Alien04SetUp : MonoBehaviour
 
     public virtual void Start()
     {
-        bool flag = true;
         // Distance is sampled every 0.1 seconds rather than per frame, so Update may act on a
         // value up to 0.1 seconds old.
         InvokeRepeating("FindDistance", 2, 0.1f);
@@ -45,10 +44,10 @@ public class Alien04SetUp : MonoBehaviour
         monBlood = transform.FindChild("MonsterBlood").gameObject;
         // The spot, blood and death effects are this alien's own children, found even while hidden,
         // so two aliens never switch each other's. Blood and death are hidden at start.
-        if (monBlood.active == flag)
+        if (monBlood.active)
             monBlood.active = false;
         MonsterDead = transform.FindChild("MonsterDead").gameObject;
-        if (MonsterDead.active == flag)
+        if (MonsterDead.active)
             MonsterDead.active = false;
     }
 
@@ -95,10 +94,9 @@ public class Alien04SetUp : MonoBehaviour
 
     public virtual void OnTriggerEnter(Collider triged)
     {
-        bool flag = true;
         // Blood shows for any weapon-tagged collider during a player attack, even if its name
         // matches none of the damage cases below.
-        if (triged.gameObject.tag == "PlayerWeapon" && playAnim.IsAttacking == flag)
+        if (triged.gameObject.tag == "PlayerWeapon" && playAnim.IsAttacking)
         {
             monBlood.active = true;
             Invoke("HideBlood", 3);
@@ -106,35 +104,35 @@ public class Alien04SetUp : MonoBehaviour
 
         // Damage per weapon name: axe1 and sword1 take 1, axe2 and sword2 take 2, morningstar01
         // and sword3 take 3, so 10 power lasts 4 to 10 hits.
-        if (triged.gameObject.name == "axe1" && playAnim.IsAttacking == flag)
+        if (triged.gameObject.name == "axe1" && playAnim.IsAttacking)
         {
             power1--;
-            Debug.Log((object)("axe1 touched" + power1));
+            Debug.Log("axe1 touched" + power1);
         }
-        else if (triged.gameObject.name == "axe2" && playAnim.IsAttacking == flag)
+        else if (triged.gameObject.name == "axe2" && playAnim.IsAttacking)
         {
             power1 -= 2;
-            Debug.Log((object)"axe2 touched");
+            Debug.Log("axe2 touched");
         }
-        else if (triged.gameObject.name == "morningstar01" && playAnim.IsAttacking == flag)
+        else if (triged.gameObject.name == "morningstar01" && playAnim.IsAttacking)
         {
             power1 -= 3;
-            Debug.Log((object)"morningstar01 touched");
+            Debug.Log("morningstar01 touched");
         }
-        else if (triged.gameObject.name == "sword1" && playAnim.IsAttacking == flag)
+        else if (triged.gameObject.name == "sword1" && playAnim.IsAttacking)
         {
             power1--;
-            Debug.Log((object)"sword1 touched");
+            Debug.Log("sword1 touched");
         }
-        else if (triged.gameObject.name == "sword2" && playAnim.IsAttacking == flag)
+        else if (triged.gameObject.name == "sword2" && playAnim.IsAttacking)
         {
             power1 -= 2;
-            Debug.Log((object)"sword2 touched");
+            Debug.Log("sword2 touched");
         }
-        else if (triged.gameObject.name == "sword3" && playAnim.IsAttacking == flag)
+        else if (triged.gameObject.name == "sword3" && playAnim.IsAttacking)
         {
             power1 -= 3;
-            Debug.Log((object)"sword3 touched");
+            Debug.Log("sword3 touched");
         }
     }
 
@@ -158,8 +156,8 @@ public class Alien04SetUp : MonoBehaviour
             // one waits.
             enabled = false;
             MonsterDead.active = true;
-            ((AIFollow)gameObject.GetComponent(typeof(AIFollow))).enabled = false;
-            ((Collider)gameObject.GetComponent(typeof(Collider))).enabled = false;
+            gameObject.GetComponent<AIFollow>().enabled = false;
+            gameObject.GetComponent<Collider>().enabled = false;
             GetComponent<Animation>().Play("death");
             Instantiate(PlayerPower, PlayerPower.transform.position, transform.rotation);
             // Leaves 10 seconds for the death animation before the object is removed.

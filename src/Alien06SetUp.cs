@@ -34,7 +34,6 @@ public class Alien06SetUp : MonoBehaviour
 
     public virtual void Start()
     {
-        bool flag = true;
         // Distance updates begin 2 seconds after Start and repeat every 0.1 seconds, so Update can
         // work with a value up to 0.1 seconds old.
         InvokeRepeating("FindDistance", 2, 0.1f);
@@ -43,10 +42,10 @@ public class Alien06SetUp : MonoBehaviour
         monBlood = transform.FindChild("MonsterBlood").gameObject;
         // The spot, blood and death effects are this alien's own children, found even while hidden,
         // so two aliens never switch each other's. Blood and death are hidden at start.
-        if (monBlood.active == flag)
+        if (monBlood.active)
             monBlood.active = false;
         MonsterDead = transform.FindChild("MonsterDead").gameObject;
-        if (MonsterDead.active == flag)
+        if (MonsterDead.active)
             MonsterDead.active = false;
     }
 
@@ -87,43 +86,42 @@ public class Alien06SetUp : MonoBehaviour
 
     public virtual void OnTriggerEnter(Collider triged)
     {
-        bool flag = true;
-        if (triged.gameObject.tag == "PlayerWeapon" && playAnim.IsAttacking == flag)
+        if (triged.gameObject.tag == "PlayerWeapon" && playAnim.IsAttacking)
         {
             monBlood.active = true;
             Invoke("HideBlood", 3);
         }
 
         // Hits cost 1 for axe1 and sword1, 2 for axe2 and sword2, 3 for morningstar01 and sword3.
-        if (triged.gameObject.name == "axe1" && playAnim.IsAttacking == flag)
+        if (triged.gameObject.name == "axe1" && playAnim.IsAttacking)
         {
             power1--;
-            Debug.Log((object)("axe1 touched" + power1));
+            Debug.Log("axe1 touched" + power1);
         }
-        else if (triged.gameObject.name == "axe2" && playAnim.IsAttacking == flag)
+        else if (triged.gameObject.name == "axe2" && playAnim.IsAttacking)
         {
             power1 -= 2;
-            Debug.Log((object)"axe2 touched");
+            Debug.Log("axe2 touched");
         }
-        else if (triged.gameObject.name == "morningstar01" && playAnim.IsAttacking == flag)
+        else if (triged.gameObject.name == "morningstar01" && playAnim.IsAttacking)
         {
             power1 -= 3;
-            Debug.Log((object)"morningstar01 touched");
+            Debug.Log("morningstar01 touched");
         }
-        else if (triged.gameObject.name == "sword1" && playAnim.IsAttacking == flag)
+        else if (triged.gameObject.name == "sword1" && playAnim.IsAttacking)
         {
             power1--;
-            Debug.Log((object)"sword1 touched");
+            Debug.Log("sword1 touched");
         }
-        else if (triged.gameObject.name == "sword2" && playAnim.IsAttacking == flag)
+        else if (triged.gameObject.name == "sword2" && playAnim.IsAttacking)
         {
             power1 -= 2;
-            Debug.Log((object)"sword2 touched");
+            Debug.Log("sword2 touched");
         }
-        else if (triged.gameObject.name == "sword3" && playAnim.IsAttacking == flag)
+        else if (triged.gameObject.name == "sword3" && playAnim.IsAttacking)
         {
             power1 -= 3;
-            Debug.Log((object)"sword3 touched");
+            Debug.Log("sword3 touched");
         }
     }
 
@@ -145,8 +143,8 @@ public class Alien06SetUp : MonoBehaviour
             // Disabling stops Update from starting repeat death coroutines.
             enabled = false;
             MonsterDead.active = true;
-            ((AIFollow)gameObject.GetComponent(typeof(AIFollow))).enabled = false;
-            ((Collider)gameObject.GetComponent(typeof(Collider))).enabled = false;
+            gameObject.GetComponent<AIFollow>().enabled = false;
+            gameObject.GetComponent<Collider>().enabled = false;
             GetComponent<Animation>().Play("death");
             Instantiate(PlayerPower, PlayerPower.transform.position, transform.rotation);
             yield return new WaitForSeconds(10);

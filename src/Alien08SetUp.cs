@@ -34,7 +34,6 @@ public class Alien08SetUp : MonoBehaviour
 
     public virtual void Start()
     {
-        bool flag = true;
         // Sampling starts after 2 seconds, then repeats every 0.1 seconds.
         InvokeRepeating("FindDistance", 2, 0.1f);
         PlayerSource = GameObject.FindGameObjectWithTag("Player").transform;
@@ -42,10 +41,10 @@ public class Alien08SetUp : MonoBehaviour
         monBlood = transform.FindChild("MonsterBlood").gameObject;
         // The spot, blood and death effects are this alien's own children, found even while hidden,
         // so two aliens never switch each other's. Blood and death are hidden at start.
-        if (monBlood.active == flag)
+        if (monBlood.active)
             monBlood.active = false;
         MonsterDead = transform.FindChild("MonsterDead").gameObject;
-        if (MonsterDead.active == flag)
+        if (MonsterDead.active)
             MonsterDead.active = false;
     }
 
@@ -87,43 +86,42 @@ public class Alien08SetUp : MonoBehaviour
 
     public virtual void OnTriggerEnter(Collider triged)
     {
-        bool flag = true;
-        if (triged.gameObject.tag == "PlayerWeapon" && playAnim.IsAttacking == flag)
+        if (triged.gameObject.tag == "PlayerWeapon" && playAnim.IsAttacking)
         {
             monBlood.active = true;
             Invoke("HideBlood", 3);
         }
 
         // axe1 and sword1 take 1, axe2 and sword2 take 2, morningstar01 and sword3 take 3.
-        if (triged.gameObject.name == "axe1" && playAnim.IsAttacking == flag)
+        if (triged.gameObject.name == "axe1" && playAnim.IsAttacking)
         {
             power1--;
-            Debug.Log((object)("axe1 touched" + power1));
+            Debug.Log("axe1 touched" + power1);
         }
-        else if (triged.gameObject.name == "axe2" && playAnim.IsAttacking == flag)
+        else if (triged.gameObject.name == "axe2" && playAnim.IsAttacking)
         {
             power1 -= 2;
-            Debug.Log((object)"axe2 touched");
+            Debug.Log("axe2 touched");
         }
-        else if (triged.gameObject.name == "morningstar01" && playAnim.IsAttacking == flag)
+        else if (triged.gameObject.name == "morningstar01" && playAnim.IsAttacking)
         {
             power1 -= 3;
-            Debug.Log((object)"morningstar01 touched");
+            Debug.Log("morningstar01 touched");
         }
-        else if (triged.gameObject.name == "sword1" && playAnim.IsAttacking == flag)
+        else if (triged.gameObject.name == "sword1" && playAnim.IsAttacking)
         {
             power1--;
-            Debug.Log((object)"sword1 touched");
+            Debug.Log("sword1 touched");
         }
-        else if (triged.gameObject.name == "sword2" && playAnim.IsAttacking == flag)
+        else if (triged.gameObject.name == "sword2" && playAnim.IsAttacking)
         {
             power1 -= 2;
-            Debug.Log((object)"sword2 touched");
+            Debug.Log("sword2 touched");
         }
-        else if (triged.gameObject.name == "sword3" && playAnim.IsAttacking == flag)
+        else if (triged.gameObject.name == "sword3" && playAnim.IsAttacking)
         {
             power1 -= 3;
-            Debug.Log((object)"sword3 touched");
+            Debug.Log("sword3 touched");
         }
     }
 
@@ -145,8 +143,8 @@ public class Alien08SetUp : MonoBehaviour
             // Stops Update so the death sequence runs once.
             enabled = false;
             MonsterDead.active = true;
-            ((AIFollow)gameObject.GetComponent(typeof(AIFollow))).enabled = false;
-            ((Collider)gameObject.GetComponent(typeof(Collider))).enabled = false;
+            gameObject.GetComponent<AIFollow>().enabled = false;
+            gameObject.GetComponent<Collider>().enabled = false;
             GetComponent<Animation>().Play("death");
             Instantiate(PlayerPower, PlayerPower.transform.position, transform.rotation);
             yield return new WaitForSeconds(10);

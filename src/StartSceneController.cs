@@ -38,7 +38,7 @@ public class StartSceneController : MonoBehaviour
         Debug.DrawRay(ray.origin, ray.direction*10000, Color.yellow);
         // Taps that hit no collider within 10000 units are ignored. The debug ray is drawn to the
         // same length.
-        if (!Physics.Raycast(ray, out hit, (float) 10000))
+        if (!Physics.Raycast(ray, out hit, 10000))
         {
             return;
         }

@@ -30,12 +30,10 @@ public class StartUsingTouch : MonoBehaviour
 
     public virtual void playerSwitch()
     {
-        Vector2 touchDeltaPosition;
         // Only the end of the first touch counts, so one tap advances once however long it is
         // held.
         if (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Ended)
         {
-            touchDeltaPosition = Input.GetTouch(0).deltaPosition;
             if (CharacterNum == 1)
             {
                 // Unity's null test also treats a destroyed object as missing, so when nothing has

@@ -20,7 +20,7 @@ public class TempHump : MonoBehaviour
 
     public virtual void Update()
     {
-        var controller = (CharacterController) GetComponent(typeof (CharacterController));
+        var controller = GetComponent<CharacterController>();
         // Input steers only while grounded. In the air the last velocity is kept, so a jump
         // carries its momentum.
         if (controller.isGrounded)

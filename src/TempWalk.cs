@@ -46,7 +46,7 @@ public class TempWalk : MonoBehaviour
     /// Update uses this cached controller, so the object must have a CharacterController.
     /// </summary>
     public virtual void Start() =>
-        charController = (CharacterController) GetComponent(typeof (CharacterController));
+        charController = GetComponent<CharacterController>();
 
 
     public void Main()

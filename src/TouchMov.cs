@@ -38,8 +38,7 @@ public class TouchMov : MonoBehaviour
 
     public virtual System.Collections.IEnumerator MoveByKey()
     {
-        bool ea = true;
-        var controller = (CharacterController) GetComponent(typeof (CharacterController));
+        var controller = GetComponent<CharacterController>();
         moveDirection = Vector3.zero;
         moveDirection = transform.TransformDirection(moveDirection);
         moveDirection *= speed;
@@ -72,7 +71,7 @@ public class TouchMov : MonoBehaviour
         }
         // Triggered by playAnim.IsAttacking or a fresh O press. RendererStatus and hitMonster stay
         // true for 0.6 seconds, then clear.
-        if ((playAnim.IsAttacking == ea || Input.GetKeyDown(KeyCode.O)) && !hitMonster)
+        if ((playAnim.IsAttacking || Input.GetKeyDown(KeyCode.O)) && !hitMonster)
         {
             RendererStatus = true;
             hitMonster = true;
@@ -96,9 +95,7 @@ public class TouchMov : MonoBehaviour
         Vector3 currentAngles = transform.eulerAngles;
         // Mouse X turns yaw by 2 degrees per axis unit. Pitch and roll stay unchanged.
         float yaw = currentAngles.y + 2*Input.GetAxis("Mouse X");
-        Vector3 newAngles;
-        Vector3 angles = transform.eulerAngles;
-        newAngles = angles;
+        Vector3 newAngles = transform.eulerAngles;
         newAngles.y = yaw;
         transform.eulerAngles = newAngles;
         // y starts at zero each frame. The whole vector is scaled by speed again, so with speed 6

@@ -29,10 +29,9 @@ public class Weapon : MonoBehaviour
 
     public virtual void Update()
     {
-        bool IsAttacking = true;
         // Checked every frame, so while weaponSwitch stays true the weapon advances one step per
         // frame.
-        if (RayCastToDetactPlane.weaponSwitch == IsAttacking)
+        if (RayCastToDetactPlane.weaponSwitch)
         {
             // Every branch sets all eight objects, so the result never depends on what was active
             // before.

@@ -15,7 +15,7 @@ public class boardPosition : MonoBehaviour
         // point onto its own position. Needs a camera tagged MainCamera.
         var pos = new Vector3(130, 490, 0);
         var worldPos = Camera.main.ScreenToWorldPoint(pos);
-        var newObj = GameObject.Instantiate(sourceObj, worldPos, Quaternion.identity);
+        GameObject.Instantiate(sourceObj, worldPos, Quaternion.identity);
     }
 
     public virtual void Update()

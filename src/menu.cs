@@ -30,8 +30,7 @@ public class menu : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		Color color = new Color();
-		color = GUI.color;
+		Color color = GUI.color;
 		// fAlpha starts at 0, so all textures draw fully transparent until it is raised.
 		GUI.color = new Color(color.r, color.g, color.b, fAlpha);
 		// Scales the GUI from the 800x480 layout. A 1600x960 screen gives a scale of 2 on both
@@ -60,7 +59,6 @@ public class menu : MonoBehaviour
 		if (Input.touchCount > 0)
 		{
 			Vector2 vector;
-			Vector2 start;
 			int i = 0;
 			Touch[] touches = Input.touches;
 			for (int j = touches.Length; i < j; i++)
@@ -75,7 +73,6 @@ public class menu : MonoBehaviour
 				{
 					if (touches[i].phase == TouchPhase.Began || touches[i].phase == TouchPhase.Ended)
 					{
-						start = touches[i].deltaPosition;
 						showMe = true;
 						Time.timeScale = 0;
 					}
