@@ -23,9 +23,9 @@ public class FolowCam : MonoBehaviour
 	public virtual void Start()
 	{
 		// Only the x and z angles are cached at start.
-		Vector3 vector = this.transform.eulerAngles;
-		x = vector.x;
-		z = vector.z;
+		Vector3 angles = this.transform.eulerAngles;
+		x = angles.x;
+		z = angles.z;
 	}
 
 	public virtual void LateUpdate()

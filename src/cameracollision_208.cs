@@ -58,19 +58,19 @@ public class cameracollision_208 : MonoBehaviour
 		// 0.3, kept between scrollMinLimit and scrollMaxLimit.
 		wantedDistance -= Input.GetAxis("Mouse ScrollWheel") * scrollSpeed;
 		wantedDistance = Mathf.Clamp(wantedDistance, scrollMinLimit, scrollMaxLimit);
-		RaycastHit raycastHit2;
-		RaycastHit raycastHit3;
-		RaycastHit raycastHit4;
-		RaycastHit raycastHit5;
+		RaycastHit rearHit;
+		RaycastHit leftHit;
+		RaycastHit rightHit;
+		RaycastHit floorHit;
 		// The ray reaches 0.3 past downClearance, so a floor is noticed before it is too close.
 		// Any hit marks clearDown false.
-		if (Physics.Raycast(transform.position, -Vector3.up, out raycastHit5, downClearance + 0.3f))
+		if (Physics.Raycast(transform.position, -Vector3.up, out floorHit, downClearance + 0.3f))
 		{
-			if (raycastHit5.distance < downClearance)
+			if (floorHit.distance < downClearance)
 			{
 				// Eases distance toward its share of the clearance. A hit at 0.15 with clearance
 				// 0.3 pulls toward half the distance.
-				distance = Mathf.Lerp(distance, distance * (raycastHit5.distance / downClearance), Time.deltaTime * scrollSpeed);
+				distance = Mathf.Lerp(distance, distance * (floorHit.distance / downClearance), Time.deltaTime * scrollSpeed);
 			}
 			clearDown = false;
 		}
@@ -78,10 +78,10 @@ public class cameracollision_208 : MonoBehaviour
 		{
 			clearDown = true;
 		}
-		if (Physics.Raycast(transform.position, transform.TransformDirection(-Vector3.right), out raycastHit3, clearRange))
+		if (Physics.Raycast(transform.position, transform.TransformDirection(-Vector3.right), out leftHit, clearRange))
 		{
 			// A side wall closer than 0.2 eases the camera in toward scrollMinLimit.
-			if (raycastHit3.distance < 0.2f)
+			if (leftHit.distance < 0.2f)
 			{
 				distance = Mathf.Lerp(distance, scrollMinLimit, Time.deltaTime * scrollSpeed);
 			}
@@ -91,9 +91,9 @@ public class cameracollision_208 : MonoBehaviour
 		{
 			allClear = true;
 		}
-		if (Physics.Raycast(transform.position, transform.TransformDirection(Vector3.right), out raycastHit4, clearRange))
+		if (Physics.Raycast(transform.position, transform.TransformDirection(Vector3.right), out rightHit, clearRange))
 		{
-			if (raycastHit4.distance < 0.2f)
+			if (rightHit.distance < 0.2f)
 			{
 				distance = Mathf.Lerp(distance, scrollMinLimit, Time.deltaTime * scrollSpeed);
 			}
@@ -103,12 +103,12 @@ public class cameracollision_208 : MonoBehaviour
 		{
 			allClear = true;
 		}
-		bool flag = Physics.Raycast(transform.position, transform.TransformDirection(new Vector3(1, 0, -1)), clearRange);
-		bool flag2 = Physics.Raycast(transform.position, transform.TransformDirection(new Vector3(-1, 0, -1)), clearRange);
-		bool flag3 = Physics.Raycast(transform.position, transform.TransformDirection(new Vector3(1, -1, -1)), clearRange);
-		bool flag4 = Physics.Raycast(transform.position, transform.TransformDirection(new Vector3(-1, -1, -1)), clearRange);
-		bool flag5 = Physics.Raycast(transform.position, transform.TransformDirection(new Vector3(0, -1, 0)), clearRange);
-		if (flag || flag2 || flag3 || flag4 || flag5)
+		bool hitBackRight = Physics.Raycast(transform.position, transform.TransformDirection(new Vector3(1, 0, -1)), clearRange);
+		bool hitBackLeft = Physics.Raycast(transform.position, transform.TransformDirection(new Vector3(-1, 0, -1)), clearRange);
+		bool hitBackRightDown = Physics.Raycast(transform.position, transform.TransformDirection(new Vector3(1, -1, -1)), clearRange);
+		bool hitBackLeftDown = Physics.Raycast(transform.position, transform.TransformDirection(new Vector3(-1, -1, -1)), clearRange);
+		bool hitDown = Physics.Raycast(transform.position, transform.TransformDirection(new Vector3(0, -1, 0)), clearRange);
+		if (hitBackRight || hitBackLeft || hitBackRightDown || hitBackLeftDown || hitDown)
 		{
 			allClear = false;
 		}
@@ -117,17 +117,17 @@ public class cameracollision_208 : MonoBehaviour
 			allClear = true;
 		}
 		// Casts backward from the target to find walls between it and the camera's spot.
-		if (Physics.Raycast(target.position, transform.TransformDirection(-Vector3.forward), out raycastHit2, distance + rearClearance) && allClear)
+		if (Physics.Raycast(target.position, transform.TransformDirection(-Vector3.forward), out rearHit, distance + rearClearance) && allClear)
 		{
 			Debug.DrawRay(target.position, transform.TransformDirection(-Vector3.forward) * (distance + rearClearance), Color.yellow);
-			if (raycastHit2.distance < distance)
+			if (rearHit.distance < distance)
 			{
 				// Snaps the camera to 0.5 in front of the wall that was hit.
-				distance = raycastHit2.distance - 0.5f;
+				distance = rearHit.distance - 0.5f;
 			}
 			else if ((distance < wantedDistance) && clearDown)
 			{
-				distance = Mathf.Lerp(distance, raycastHit2.distance - 0.1f, Time.deltaTime * scrollSpeed);
+				distance = Mathf.Lerp(distance, rearHit.distance - 0.1f, Time.deltaTime * scrollSpeed);
 			}
 			clearBehind = false;
 		}
@@ -149,17 +149,16 @@ public class cameracollision_208 : MonoBehaviour
 			y -= Input.GetAxis("Mouse Y") * ySpeed;
 		}
 		// Calculate the rotation as a Quaternion
-		Quaternion quaternion = Quaternion.EulerAngles(y * (0.0174532924f), x * (0.0174532924f), 0f);
+		Quaternion quaternion = Quaternion.EulerAngles(y * Mathf.Deg2Rad, x * Mathf.Deg2Rad, 0f);
 		// Places the camera distance units behind the target along the rotated back axis.
 		transform.position = quaternion * new Vector3(0f, 0f, -distance) + target.position;
 		if (!clearDown)
 		{
-			// raycastHit5 is filled only when clearDown is false. This keeps the camera at least
+			// floorHit is filled only when clearDown is false. This keeps the camera at least
 			// 0.1 above that floor point.
-			float num = Mathf.Clamp(transform.position.y, raycastHit5.point.y + 0.1f, float.PositiveInfinity);
-			Vector3 vector = transform.position;
-			vector.y = num;
-			transform.position = vector;
+			Vector3 position = transform.position;
+			position.y = Mathf.Clamp(transform.position.y, floorHit.point.y + 0.1f, float.PositiveInfinity);
+			transform.position = position;
 		}
 		transform.LookAt(target);
 	}

@@ -35,9 +35,9 @@ public class menu : MonoBehaviour
 		GUI.color = new Color(color.r, color.g, color.b, fAlpha);
 		// Scales the GUI from the 800x480 layout. A 1600x960 screen gives a scale of 2 on both
 		// axes.
-		float num = Screen.width / native_width;
-		float num2 = Screen.height / native_height;
-		GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(num, num2, 1));
+		float rx = Screen.width / native_width;
+		float ry = Screen.height / native_height;
+		GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(rx, ry, 1));
 		GUI.DrawTexture(RectScoreBoard, ScoreBoard);
 		GUI.DrawTexture(RectbtnStop, btnStop);
 		if (showMe)
@@ -58,18 +58,18 @@ public class menu : MonoBehaviour
 
 		if (Input.touchCount > 0)
 		{
-			Vector2 vector;
+			Vector2 newPos;
 			int i = 0;
 			Touch[] touches = Input.touches;
 			for (int j = touches.Length; i < j; i++)
 			{
-				vector = touches[i].position;
+				newPos = touches[i].position;
 				// Touch y counts from the bottom and GUI rects from the top, so y is flipped, then
 				// both are taken back to the 800x480 layout that OnGUI scales.
-				vector.y = Screen.height - vector.y;
-				vector.x *= native_width / Screen.width;
-				vector.y *= native_height / Screen.height;
-				if (RectbtnPause.Contains(vector))
+				newPos.y = Screen.height - newPos.y;
+				newPos.x *= native_width / Screen.width;
+				newPos.y *= native_height / Screen.height;
+				if (RectbtnPause.Contains(newPos))
 				{
 					if (touches[i].phase == TouchPhase.Began || touches[i].phase == TouchPhase.Ended)
 					{
