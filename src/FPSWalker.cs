@@ -32,7 +32,7 @@ public class FPSWalker : MonoBehaviour
 		// down and the Below flag stays set.
 		moveDirection.y = moveDirection.y - (gravity * Time.deltaTime);
 		
-		CharacterController controller = (CharacterController)GetComponent(typeof(CharacterController));
+		CharacterController controller = GetComponent<CharacterController>();
 		
 		CollisionFlags flags = controller.Move(moveDirection * Time.deltaTime);
 		

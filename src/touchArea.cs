@@ -33,8 +33,7 @@ public class touchArea : MonoBehaviour
 	
 	public virtual void OnGUI()
 	{
-		Color TempColor;
-		TempColor = GUI.color;
+		Color TempColor = GUI.color;
 		// alphaF sets the opacity of both buttons. At 0 they are invisible.
 		GUI.color = new Color(TempColor.r, TempColor.g, TempColor.b, alphaF);
 		
