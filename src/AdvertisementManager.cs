@@ -1,5 +1,4 @@
 using UnityEngine;
-using PRIDALIN;
 
 /// <summary>
 /// Has no behaviour; the interstitial is shown from PlayerFight2 on game over.

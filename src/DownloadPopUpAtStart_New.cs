@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using ANMiniJSON;
 using PRIDALIN;
 using System.Collections.Generic;
 

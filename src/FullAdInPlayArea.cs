@@ -1,5 +1,4 @@
 using UnityEngine;
-using PRIDALIN;
 public class FullAdInPlayArea : MonoBehaviour {
 	
 	/// <summary>

@@ -73,8 +73,6 @@ public class PRIDALINAndroidNativeBridge : MonoBehaviour
 	
 	public	void		Init()
 	{
-		float	h = Screen.height;
-		float	w = Screen.width;
 	}
 	
 	void StartCall()
@@ -424,8 +422,6 @@ public class PRIDALINAndroidNativeBridge : MonoBehaviour
 	
 	public void TakeScreenShotToShare()
 	{
-		string imagePath = "/mnt/sdcard/img.png";
-		
 		Application.CaptureScreenshot("img.png");
 	}
 	

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using PRIDALIN;
 using UnityEngine;
-using Object = UnityEngine.Object;
 
 public class PRIDALINImagePopUp : MonoBehaviour
 {

@@ -16,6 +16,6 @@ public class StarRotation : MonoBehaviour {
 		
 		// RotationSpeed is degrees per second about local up. At 2, one full turn takes 180
 		// seconds.
-		transform.Rotate(Vector3.up * Time.deltaTime * (float) RotationSpeed);
+		transform.Rotate(Vector3.up * Time.deltaTime * RotationSpeed);
 	}
 }

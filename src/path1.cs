@@ -1,5 +1,4 @@
 using UnityEngine;
-using PRIDALIN;
 
 public class path1 : MonoBehaviour {
 

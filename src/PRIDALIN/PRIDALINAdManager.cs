@@ -1,5 +1,4 @@
 using System.Collections;
-using PRIDALIN;
 using UnityEngine;
 
 namespace PRIDALIN
@@ -244,8 +243,7 @@ public class PRIDALINAdManager : MonoBehaviour
         }
         set
         {
-            var removeAd = value;
-            if (removeAd)
+            if (value)
             {
                 // Saved at once so the removal is written to disk, and the banner is hidden
                 // immediately.

@@ -49,7 +49,7 @@ public class PopupIconElements
         // Each slot gets its own material, so icons never share one texture.
         var mat = new Material(Shader.Find("Unlit/Transparent"));
         mat.mainTexture = element.ImageLogo_Texture;
-        (mat).name = Button.name;
+        mat.name = Button.name;
         GameIcon.sharedMaterial = mat;
     }
 }
