@@ -7,7 +7,7 @@ public class ClickAnimation : MonoBehaviour
 
 {
 
-	private Material sharedMaterial;
+	private Material material;
 
 	
 
@@ -20,7 +20,7 @@ public class ClickAnimation : MonoBehaviour
 	{
 
 		// Renderer.material gives a per-object instance, so only this button flashes.
-		sharedMaterial = GetComponent<Renderer>().material;
+		material = GetComponent<Renderer>().material;
 
 		DefaultSetting();
 
@@ -34,7 +34,7 @@ public class ClickAnimation : MonoBehaviour
 
 	{
 
-		sharedMaterial.color = new Color(0.5f, 0.5f, 0.5f, 1);
+		material.color = new Color(0.5f, 0.5f, 0.5f, 1);
 
 	}
 
@@ -44,7 +44,7 @@ public class ClickAnimation : MonoBehaviour
 
 	{
 
-		sharedMaterial.color = new Color(1, 1, 1, 1);
+		material.color = new Color(1, 1, 1, 1);
 
 		// A near-zero timescale counts as paused, so the reset uses a tiny delay.
 		if(Time.timeScale < 0.00002f)

@@ -33,16 +33,15 @@ public class SimpleMobileControls : MonoBehaviour
 		thisTransform = GameObject.FindGameObjectWithTag("Player");
 		moveTouchPad = Jojstic.GetComponent<MobileJoystick>();
 
-		var temp = GetComponent (typeof(CharacterController) );
-		character = temp as CharacterController;
+		character = GetComponent<CharacterController>();
 	}
 
 	void Update () {
 		// Stick x maps to local sideways and stick y to local forward. Y is flattened and the
 		// result normalised, so only the scaling below sets speed.
-		Vector3 temp = transform.TransformDirection( moveTouchPad.position.x, 0.0f, moveTouchPad.position.y);
-		temp.y = 0.0f;
-		temp.Normalize();
+		Vector3 movement = transform.TransformDirection( moveTouchPad.position.x, 0.0f, moveTouchPad.position.y);
+		movement.y = 0.0f;
+		movement.Normalize();
 
 		Vector2 input = new Vector2( Mathf.Abs( moveTouchPad.position.x ), Mathf.Abs( moveTouchPad.position.y ) );
 
@@ -51,29 +50,29 @@ public class SimpleMobileControls : MonoBehaviour
 		if (input.y > input.x)
 		{
 			if(moveTouchPad.position.y > 0.0f) {
-				temp *= forwardSpeed * input.y;
+				movement *= forwardSpeed * input.y;
 			}
 			else{
-				temp *= backwardSpeed * input.y;
+				movement *= backwardSpeed * input.y;
 			}
 		}
 		else {
-			temp *= sidestepSpeed * input.x;
+			movement *= sidestepSpeed * input.x;
 		}
 
 		// In the air, gravity builds up in velocity and horizontal motion drops to a quarter.
 		if (!character.isGrounded) {
 			velocity.y += Physics.gravity.y * Time.deltaTime;
-			temp.x *= inAirMultiplier;
-			temp.z *= inAirMultiplier;
+			movement.x *= inAirMultiplier;
+			movement.z *= inAirMultiplier;
 		}
 
 		// Everything is summed before scaling by deltaTime, so Move gets a per-frame displacement.
-		temp += velocity;
-		temp += Physics.gravity;
-		temp *= Time.deltaTime;
+		movement += velocity;
+		movement += Physics.gravity;
+		movement *= Time.deltaTime;
 
-		character.Move(temp);
+		character.Move(movement);
 
 		if (character.isGrounded) {
 			velocity = Vector3.zero; // Basically to reset vertical velocity. Script doesn't work without this.
@@ -81,10 +80,7 @@ public class SimpleMobileControls : MonoBehaviour
 
 		// Character Rotation
 		if( character.isGrounded ) {
-			Vector2 temp2 = Vector2.zero;
-			temp2 = moveTouchPad.rotation;
-
-			transform.Rotate(0.0f, temp2.x * RotationSpeed, 0.0f, Space.World);
+			transform.Rotate(0.0f, moveTouchPad.rotation.x * RotationSpeed, 0.0f, Space.World);
 		}
 
 		// The event fires only when the idle state changes.

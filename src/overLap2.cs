@@ -30,12 +30,12 @@ public class overLap2 : MonoBehaviour
 				Debug.Log ("Found");
 			 
 				// A plain distance, not squared. It is compared with minDist in the same units.
-				var distSqr = Vector3.Distance (transform.position, col.transform.position);
-				Debug.Log ("Dist" + distSqr);
+				var dist = Vector3.Distance (transform.position, col.transform.position);
+				Debug.Log ("Dist" + dist);
 		
-				if (distSqr < nearest) {
+				if (dist < nearest) {
 					// Each search starts again from minDist and keeps the nearest player found.
-					nearest = distSqr;
+					nearest = dist;
 					target = col.transform;
 				} else {
 					// Translate uses Point1's position as a local-space offset.
@@ -58,7 +58,7 @@ public class overLap2 : MonoBehaviour
 		int radius = 3;
 		
 		if (InputX.GetKeyDown (KeyCode.E)) {
-			Transform point = FindNearestPointInSphere (radius);
+			FindNearestPointInSphere (radius);
 		}
 	}
 }
