@@ -95,7 +95,7 @@ public class TouchMov : MonoBehaviour
         Vector3 currentAngles = transform.eulerAngles;
         // Mouse X turns yaw by 2 degrees per axis unit. Pitch and roll stay unchanged.
         float yaw = currentAngles.y + 2*Input.GetAxis("Mouse X");
-        Vector3 newAngles = transform.eulerAngles;
+        Vector3 newAngles = currentAngles;
         newAngles.y = yaw;
         transform.eulerAngles = newAngles;
         // y starts at zero each frame. The whole vector is scaled by speed again, so with speed 6
